@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input.Touch;
+using Cylaza.Phone.GameEngine;
+
+namespace cylaza.Phone.RoosterShooter
+{
+    public sealed class RoosterWhiteSide : Target
+    {
+        #region Constants
+
+        /// <summary>
+        /// Side roosters start 15 pixels out toward the viewer's side.
+        /// </summary>
+        private const int PixelToTheViewpiontSide = 15;
+
+        #endregion
+
+        #region Constructors
+
+        public RoosterWhiteSide(Game game)
+            : base(game)
+        {
+            // Health 1 means one hit kills; each kill is worth 2 points.
+            Health = 1;
+            ScoreValue = 2;
+        }
+
+        /// <summary>
+        /// This parameterless constructor sets the same health and score, so both ways of building
+        /// the rooster start alike.
+        /// </summary>
+        public RoosterWhiteSide()
+            :base()
+        {
+            Health = 1;
+            ScoreValue = 2;
+        }
+        #endregion
+
+        #region Methods	
+
+        protected override Vector2 GetStartPositionHorizontal()
+        {
+            Vector2 vector;
+            // A start value of 0 puts the rooster at the right edge; any other value puts it at
+            // the left edge.
+            if (RandomStartPosition == 0)
+            {
+                vector = new Vector2();
+                // The right start is the right edge minus the scaled width plus 15 pixels, so the
+                // rooster starts partly past the edge.
+                vector.X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpiontSide;
+                // The upper bound subtracts the scaled height so the rooster stays inside the play
+                // area vertically, given Bottom minus height stays above Top.
+                vector.Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight);
+            }
+            else
+            {
+                vector = new Vector2();
+                vector.X = Game.GamePadBounds.Left - PixelToTheViewpiontSide;
+                vector.Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight);
+            }
+            return vector;
+        }
+
+
+
+        protected override Dictionary<string, Animation2D> CreateAnimations()
+        {
+            Dictionary<string, Animation2D> results = base.CreateAnimations();
+
+            Animation2D animation;
+            Animation2D animation2D = new Animation2D(Game);
+            animation2D.Texture = (Cylaza.Phone.GameEngine.Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_sideL");
+            // The 27 frames at 100 each last 2700 in total, and the animation does not loop.
+            animation2D.FrameCount = 27;
+            animation2D.Height = 125;
+            animation2D.FrameTime = 100;
+            animation2D.Width = 75;
+            animation2D.Active = false;
+            animation2D.Looping = false;
+            animation = animation2D;
+            // The left and right keys are added to the base dictionary, so the base must not
+            // already hold them.
+            results.Add(LeftOrUp, animation);
+
+
+            Animation2D animation2D1 = new Animation2D(Game);
+            animation2D1.Texture = (Cylaza.Phone.GameEngine.Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_sideR");
+            animation2D1.FrameCount = 27;
+            animation2D1.Height = 125;
+            animation2D1.FrameTime = 100;
+            animation2D1.Width = 75;
+            animation2D1.Active = false;
+            animation2D1.Looping = false;
+            animation = animation2D1;
+            results.Add(RightOrDown, animation);
+
+
+
+            return results;
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            // NextDouble is below 1, so Max always returns 1.5 and the scale is fixed.
+            Scale = Math.Max(1.5, Game.Randomizer.NextDouble());
+            // The size is taken from the active animation before the start position is worked out,
+            // because that uses the scaled size.
+            Width = ActiveAnimation.Width;
+            Height = ActiveAnimation.Height;
+            ActiveAnimation.Scale = Scale;
+            DestroyAnimation.Scale = Scale;
+            // The position is set after the scale and size, since the edge offsets depend on them.
+            Position = GetStartPositionHorizontal();
+            this.Active = true;
+        }
+        #endregion
+
+    }
+}

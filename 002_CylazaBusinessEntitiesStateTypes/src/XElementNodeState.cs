@@ -427,7 +427,7 @@ public class XDocumentNodeState : IGraphNodeState
 		}
 		return new XDocumentNodeState(xElement);
 	}
-	public IEnumerator<IGraphNodeState> GetChildren(string childElementName)
+	public IEnumerable<IGraphNodeState> GetChildren(string childElementName)
 	{
 		if (string.IsNullOrEmpty(childElementName))
 		{

@@ -12,7 +12,7 @@ using Microsoft.Phone.Shell;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
-using cylaza.Phone.GameEngine;
+using Cylaza.Phone.GameEngine;
 using Cylaza.Phone.Commons;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
-using Microsoft.Advertising.Mobile.Ads;
-using Microsoft.Advertising.Mobile.Ads.Events;
 using Microsoft.Advertising.Mobile.UI;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Tasks;

@@ -1,12 +1,9 @@
 using System;
 using System.Windows;
-using System.Windows.Controls.Primitives;
 using Microsoft.Advertising.Mobile.UI;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using Cylaza.Phone.GameEngine;
-using Cylaza.Phone.GameEngine.UI;
-using Cylaza.Phone.RoosterShooter.Menu;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -1,9 +1,6 @@
 using Microsoft.Xna.Framework.Input.Touch;
-using cylaza.Phone.GameObjects;
 using System.Collections.Generic;
 using System.Windows;
-using Cylaza.Phone.GameEngine.Particles;
-using Cylaza.Phone.GameObjects;
 using Cylaza.Phone.GameEngine;
 
 namespace cylaza.Phone.RoosterShooter
@@ -13,7 +10,7 @@ namespace cylaza.Phone.RoosterShooter
     /// </summary>
     public sealed class Level8 : RoosterShooterLevel
     {
-        public Level8(Game game)
+        public Level8(Cylaza.Phone.GameEngine.Game game)
             : base(game)
         {
         }

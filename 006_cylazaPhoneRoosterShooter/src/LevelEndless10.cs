@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Cylaza.Phone.GameEngine;
-using Cylaza.Phone.RoosterShooter.Menu;
 using Microsoft.Xna.Framework.Graphics;
 using System.Windows;
 

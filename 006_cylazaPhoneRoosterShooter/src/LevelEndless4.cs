@@ -2,14 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Xna.Framework.Input.Touch;
-using cylaza.Phone.GameObjects;
 using Microsoft.Xna.Framework.Content;
 using cylaza.Phone.RoosterShooter;
-using Cylaza.Phone.GameEngine.Particles;
-using Cylaza.Phone.GameObjects;
 using Cylaza.Phone.GameEngine;
 
 namespace cylaza.Phone.RoosterShooter
@@ -19,7 +14,7 @@ namespace cylaza.Phone.RoosterShooter
     /// </summary>
     public sealed class LevelEndless4 : RoosterShooterLevel
     {
-        public LevelEndless4(Game game)
+        public LevelEndless4(Cylaza.Phone.GameEngine.Game game)
             : base(game)
         {
             // Resets the shared game clock for this level's timing.

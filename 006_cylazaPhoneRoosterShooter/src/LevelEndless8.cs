@@ -12,7 +12,7 @@ namespace cylaza.Phone.RoosterShooter
     {
         private Cylaza.Phone.GameEngine.Texture2D _foreground;
 
-        public LevelEndless8(Game game) : base(game)
+        public LevelEndless8(Cylaza.Phone.GameEngine.Game game) : base(game)
         {
             // Resets the shared elapsed time so this level's random spawners start from zero.
             App.Game.ElapsedTime = 0;

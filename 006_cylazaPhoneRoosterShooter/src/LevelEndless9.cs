@@ -13,7 +13,7 @@ namespace cylaza.Phone.RoosterShooter
     {
         private Cylaza.Phone.GameEngine.Texture2D _foreground;
 
-        public LevelEndless9(Game game) : base(game)
+        public LevelEndless9(Cylaza.Phone.GameEngine.Game game) : base(game)
         {
             // Resets the shared game's elapsed time so the random-interval spawners start timing
             // from zero for this level.

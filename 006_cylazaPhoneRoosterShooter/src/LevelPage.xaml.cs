@@ -8,9 +8,6 @@ using System.Windows.Media.Imaging;
 using Microsoft.Phone.Controls;
 using System.Windows.Navigation;
 using cylaza.Phone.RoosterShooter;
-using cylaza.BusinessEntities.Common;
-using System.Windows.Media.Animation;
-using cylaza.BusinessEntities.Common.Enums;
 using Cylaza.Phone.Commons;
 
 namespace cylaza.Phone.RoosterShooter

@@ -2,21 +2,17 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using System.Windows.Threading;
 using Microsoft.Xna.Framework;
-using cylaza.Phone.GameEngine;
+using Cylaza.Phone.GameEngine;
 using System.Windows.Navigation;
 using System.IO.IsolatedStorage;
-using System.Windows.Resources;
 using System.Xml.Serialization;
-using Cylaza.Phone.RoosterShooter.HighScore;
 using System.Threading;
 using System.Globalization;
-using System.Windows.Markup;
 using System.Resources;
-using cylaza.Phone.Commons;
+using Cylaza.Phone.Commons;
 
 namespace cylaza.Phone.RoosterShooter
 {

@@ -7,7 +7,7 @@ namespace cylaza.Phone.RoosterShooter
 {
     public abstract class RoosterShooterLevel : Level
     {
-        public RoosterShooterLevel(Game game) : base(game)
+        public RoosterShooterLevel(Cylaza.Phone.GameEngine.Game game) : base(game)
         {
         }
 

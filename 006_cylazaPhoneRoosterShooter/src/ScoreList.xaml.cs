@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Cylaza.Phone.Gaming.ScoreCard;
 
 namespace cylaza.Phone.RoosterShooter

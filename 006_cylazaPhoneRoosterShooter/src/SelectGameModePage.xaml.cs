@@ -1,7 +1,6 @@
 using Microsoft.Phone.Controls;
-using cylaza.Phone.GameEngine;
+using Cylaza.Phone.GameEngine;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
 using System;
 using System.ComponentModel;
 using System.Windows;

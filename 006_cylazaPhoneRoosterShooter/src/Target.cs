@@ -31,7 +31,7 @@ namespace cylaza.Phone.RoosterShooter
         public int RandomStartPosition { get; private set; }
 
         public Target() { }
-        public Target(Game game) : base(game) { }
+        public Target(Cylaza.Phone.GameEngine.Game game) : base(game) { }
 
         /// <summary>
         /// Subclasses call this first and then add their LeftOrUp and RightOrDown animations, which

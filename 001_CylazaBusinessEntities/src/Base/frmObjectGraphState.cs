@@ -95,7 +95,7 @@ namespace Cylaza.BusinessEntities.Base
 
         IGraphNodeState CreateItem(string childElementName, bool append);
 
-        IEnumerator<IGraphNodeState> GetChildren(string childElementName);
+        IEnumerable<IGraphNodeState> GetChildren(string childElementName);
 
         int IndexOf(IGraphNodeState item, string childElementName);
 

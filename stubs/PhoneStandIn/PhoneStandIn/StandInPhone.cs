@@ -23,6 +23,7 @@ namespace PhoneStandIn
 
         private static readonly List<DispatcherTimer> Timers = new List<DispatcherTimer>();
         private static readonly List<GameTimer> GameTimers = new List<GameTimer>();
+        private static long _frame;
 
         /// <summary>Where the phone prints what it shows or does.</summary>
         public static TextWriter Output { get; set; } = Console.Out;
@@ -35,6 +36,12 @@ namespace PhoneStandIn
 
         /// <summary>The answer to the next message box: OK unless the user said cancel beforehand.</summary>
         public static bool CancelNextMessageBox { get; set; }
+
+        /// <summary>True while a GameTimer runs (a game is being played).</summary>
+        public static bool GameIsRunning
+        {
+            get { return GameTimers.Count > 0; }
+        }
 
         /// <summary>True once the app has been closed (back on an empty stack, Exit, quit).</summary>
         public static bool IsClosed { get; private set; }
@@ -73,14 +80,15 @@ namespace PhoneStandIn
             Dispatcher.Main.RunPending();
         }
 
-        /// <summary>Lets the given time pass, one frame at a time.</summary>
+        /// <summary>Lets the given time pass, one frame (1/30 s) at a time.</summary>
         public static void Advance(TimeSpan span)
         {
             RunPending();
-            TimeSpan end = Now + span;
-            while (Now + FrameTime <= end && !IsClosed)
+            long frames = (long)Math.Round(span.TotalSeconds * 30);
+            for (long i = 0; i < frames && !IsClosed; i++)
             {
-                Now += FrameTime;
+                _frame++;
+                Now = TimeSpan.FromTicks(_frame * TimeSpan.TicksPerSecond / 30);
                 foreach (var timer in Timers.ToArray())
                 {
                     timer.Elapse(Now);

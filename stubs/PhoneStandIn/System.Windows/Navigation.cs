@@ -108,9 +108,10 @@ namespace System.Windows.Navigation
             _frame.GoBack();
         }
 
+        /// <summary>The most recent entry, if there is one (the frame's own call throws on an empty stack).</summary>
         public JournalEntry RemoveBackEntry()
         {
-            return _frame.RemoveBackEntry();
+            return _frame.CanGoBack ? _frame.RemoveBackEntry() : null;
         }
     }
 }

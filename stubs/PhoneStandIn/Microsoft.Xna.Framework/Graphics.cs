@@ -124,7 +124,8 @@ namespace Microsoft.Xna.Framework.Graphics
         public void Draw(Texture2D texture, Rectangle destinationRectangle, Rectangle? sourceRectangle, Color color)
         {
             _current.Add(string.Format(CultureInfo.InvariantCulture, "texture {0} at {1},{2} size {3}x{4}", texture.Name,
-                destinationRectangle.X, destinationRectangle.Y, destinationRectangle.Width, destinationRectangle.Height));
+                destinationRectangle.X, destinationRectangle.Y, destinationRectangle.Width, destinationRectangle.Height)
+                + (sourceRectangle.HasValue ? string.Format(CultureInfo.InvariantCulture, " from {0},{1}", sourceRectangle.Value.X, sourceRectangle.Value.Y) : string.Empty));
         }
 
         public void DrawString(SpriteFont spriteFont, string text, Vector2 position, Color color)

@@ -471,15 +471,20 @@ public class XDocumentNodeState : IGraphNodeState
 		XElement xElement = null;
 		// States of another type are copied by reparsing their XML.
 		xElement = ((xDocumentNodeState == null) ? XElement.Parse(item.OuterXml) : xDocumentNodeState._currentNode);
-		if (_currentNode.Elements(childElementName).Count() == 0)
+		int count = _currentNode.Elements(childElementName).Count();
+		if (count == 0)
 		{
 			_currentNode.Add(xElement);
 		}
+		else if (index >= count)
+		{
+			// An index at the end appends after the last match.
+			_currentNode.Elements(childElementName).Last().AddAfterSelf(xElement);
+		}
 		else
 		{
-			// Index 0 and index 1 both insert before the first match; index n > 0 inserts before
-			// match n-1, so with three matches and index 2 the item lands before the second match.
-			_currentNode.Elements(childElementName).ElementAt((index != 0) ? (index - 1) : 0).AddBeforeSelf(xElement);
+			// The item goes before the match at index, so it takes that index.
+			_currentNode.Elements(childElementName).ElementAt(index).AddBeforeSelf(xElement);
 		}
 	}
 	public bool Remove(IGraphNodeState item)

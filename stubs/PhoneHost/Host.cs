@@ -181,8 +181,8 @@ namespace PhoneHost
                 var frameworkElement = element as FrameworkElement;
                 string shown = ShownText(element);
                 string name = frameworkElement == null ? null : frameworkElement.Name;
-                if (string.IsNullOrEmpty(name) && string.IsNullOrEmpty(shown) && frameworkElement?.Tag == null) continue;
                 var control = element as Control;
+                if (string.IsNullOrEmpty(name) && string.IsNullOrEmpty(shown) && frameworkElement?.Tag == null && control == null) continue;
                 var toggle = element as ToggleButton;
                 text.WriteLine("  " + element.GetType().Name
                     + (string.IsNullOrEmpty(name) ? string.Empty : " " + name)

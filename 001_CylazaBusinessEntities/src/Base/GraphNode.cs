@@ -200,22 +200,38 @@ namespace Cylaza.BusinessEntities.Base
 
 
         /// <summary>
-        /// Each Message read after a Key is added to that key's list; reading goes forward through
-        /// the rest of the document, not only the rules element.
+        /// Reads the BrokenRules and PassedRules elements that follow the state (on the state's own
+        /// level, up to the end of its parent), each Message under the Key it stands in.
         /// </summary>
-        private static void DeserializeRules(XmlReader reader, string elementName, RuleMessageCollection rules)
+        private static void DeserializeRules(XmlReader reader, RuleMessageCollection brokenRules, RuleMessageCollection passedRules)
         {
-            if (reader.ReadToFollowing(elementName))
+            int depth = reader.Depth;
+
+            while (reader.Read() && reader.Depth >= depth)
             {
-                while (reader.ReadToFollowing("Key"))
+                RuleMessageCollection rules = null;
+                if (reader.NodeType == XmlNodeType.Element && reader.Depth == depth)
                 {
-                    string key = reader.GetAttribute("value");
+                    rules = reader.LocalName == "BrokenRules" ? brokenRules : reader.LocalName == "PassedRules" ? passedRules : null;
+                }
+                if (rules == null)
+                {
+                    continue;
+                }
 
-                    IList<RuleMessage> messages = GetMessage(rules, key);
-
-                    while (reader.ReadToFollowing("Message"))
+                using (XmlReader rulesReader = reader.ReadSubtree())
+                {
+                    while (rulesReader.ReadToFollowing("Key"))
                     {
-                        DeserializeMessage(reader, messages);
+                        IList<RuleMessage> messages = GetMessage(rules, rulesReader.GetAttribute("value"));
+
+                        using (XmlReader keyReader = rulesReader.ReadSubtree())
+                        {
+                            while (keyReader.ReadToFollowing("Message"))
+                            {
+                                DeserializeMessage(keyReader, messages);
+                            }
+                        }
                     }
                 }
             }
@@ -698,8 +714,7 @@ namespace Cylaza.BusinessEntities.Base
             _brokenRules = new RuleMessageCollection();
             _passedRules = new RuleMessageCollection();
             
-            DeserializeRules(reader, "BrokenRules", this.BrokenRules);
-            DeserializeRules(reader, "PassedRules", this.PassedRules);
+            DeserializeRules(reader, this.BrokenRules, this.PassedRules);
         }
 
 

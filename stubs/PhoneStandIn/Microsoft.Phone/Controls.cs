@@ -216,6 +216,7 @@ namespace Microsoft.Phone.Controls
         {
             var page = Content as PhoneApplicationPage;
             var service = PhoneApplicationService.Current;
+            if (page != null) page.RaiseNavigatingFrom(new NavigatingCancelEventArgs(null, NavigationMode.New));
             if (page != null) page.RaiseNavigatedFrom(new NavigationEventArgs(null, null) { NavigationMode = NavigationMode.New });
             if (service != null) service.RaiseDeactivated();
             if (service != null) service.RaiseActivated();

@@ -229,7 +229,7 @@ namespace Microsoft.Xna.Framework.Content
             var header = new byte[24];
             using (var stream = File.OpenRead(path))
             {
-                stream.Read(header, 0, header.Length);
+                stream.ReadAtLeast(header, header.Length, false);
             }
             return header;
         }

@@ -51,14 +51,6 @@ namespace Tests
             return session;
         }
 
-        /// <summary>The app started again on the same phone.</summary>
-        public static PhoneSession Relaunch()
-        {
-            var session = new PhoneSession();
-            session.Host.Start();
-            return session;
-        }
-
         public PhoneSession Run(params string[] commands)
         {
             foreach (string command in commands) Host.Execute(command);

@@ -27,8 +27,6 @@ namespace Microsoft.Devices.Sensors
     public class AccelerometerReading
     {
         public Vector3 Acceleration { get; internal set; }
-
-        public DateTimeOffset Timestamp { get; internal set; }
     }
 
     public class SensorReadingEventArgs<T> : EventArgs
@@ -40,14 +38,7 @@ namespace Microsoft.Devices.Sensors
     {
         internal static readonly List<Accelerometer> Started = new List<Accelerometer>();
 
-        public static bool IsSupported
-        {
-            get { return true; }
-        }
-
         public TimeSpan TimeBetweenUpdates { get; set; }
-
-        public bool IsDataValid { get; private set; }
 
         public event EventHandler<SensorReadingEventArgs<AccelerometerReading>> CurrentValueChanged;
 
@@ -69,10 +60,9 @@ namespace Microsoft.Devices.Sensors
         /// <summary>One reading of the held tilt, as the phone hands it over once a frame.</summary>
         internal void Read(Vector3 acceleration)
         {
-            IsDataValid = true;
             var handler = CurrentValueChanged;
             if (handler == null) return;
-            var reading = new AccelerometerReading { Acceleration = acceleration, Timestamp = DateTimeOffset.Now };
+            var reading = new AccelerometerReading { Acceleration = acceleration };
             handler(this, new SensorReadingEventArgs<AccelerometerReading> { SensorReading = reading });
         }
     }

@@ -75,16 +75,9 @@ namespace Microsoft.Phone.Controls
 
         public Uri CurrentSource { get; private set; }
 
-        public PageOrientation Orientation { get; private set; } = PageOrientation.LandscapeLeft;
-
         public bool CanGoBack
         {
             get { return _backStack.Count > 0; }
-        }
-
-        public IEnumerable<JournalEntry> BackStack
-        {
-            get { return _backStack.Select(entry => new JournalEntry(entry.Key)).Reverse().ToList(); }
         }
 
         internal bool HasPendingNavigation
@@ -96,6 +89,7 @@ namespace Microsoft.Phone.Controls
 
         public event NavigationFailedEventHandler NavigationFailed;
 
+        /// <summary>The stand-in phone is held in one landscape orientation, so this is never raised.</summary>
         public event EventHandler<OrientationChangedEventArgs> OrientationChanged;
 
         /// <summary>Happens on the next dispatcher turn; a second call before then replaces the first.</summary>
@@ -224,12 +218,6 @@ namespace Microsoft.Phone.Controls
             page.RaiseNavigatedTo(new NavigationEventArgs(page, CurrentSource) { NavigationMode = NavigationMode.Back });
             page.RaiseLoaded();
         }
-
-        internal void RaiseOrientationChanged(PageOrientation orientation)
-        {
-            Orientation = orientation;
-            if (OrientationChanged != null) OrientationChanged(this, new OrientationChangedEventArgs(orientation));
-        }
     }
 
     public class Pivot : ItemsControl
@@ -250,20 +238,16 @@ namespace Microsoft.Phone.Controls
 
         public bool IsScriptEnabled { get; set; }
 
-        public Uri Source { get; private set; }
-
         public event EventHandler<NavigationEventArgs> Navigated;
 
         public void Navigate(Uri uri)
         {
             LastShown = this;
-            Source = uri;
             StandInPhone.Print("browser: " + uri.OriginalString);
         }
 
         internal void Arrive(Uri uri)
         {
-            Source = uri;
             if (Navigated != null) Navigated(this, new NavigationEventArgs(null, uri));
         }
     }

@@ -12,8 +12,6 @@ namespace Microsoft.Xna.Framework
     public class GameTimerEventArgs : EventArgs
     {
         public TimeSpan TotalTime { get; internal set; }
-
-        public TimeSpan ElapsedTime { get; internal set; }
     }
 
     public sealed class GameTimer : IDisposable
@@ -44,7 +42,7 @@ namespace Microsoft.Xna.Framework
         internal void RunFrame(TimeSpan now)
         {
             _totalTime += StandInPhone.FrameTime;
-            var args = new GameTimerEventArgs { TotalTime = _totalTime, ElapsedTime = StandInPhone.FrameTime };
+            var args = new GameTimerEventArgs { TotalTime = _totalTime };
             if (FrameAction != null) StandInPhone.Dispatch(() => FrameAction(this, EventArgs.Empty));
             if (Update != null) StandInPhone.Dispatch(() => Update(this, args));
             if (Draw != null) StandInPhone.Dispatch(() => Draw(this, args));

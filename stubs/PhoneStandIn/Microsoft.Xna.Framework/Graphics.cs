@@ -73,7 +73,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public string Name { get; set; }
         public int Width { get; private set; }
         public int Height { get; private set; }
-        public bool IsDisposed { get; private set; }
 
         public Rectangle Bounds
         {
@@ -82,7 +81,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public void Dispose()
         {
-            IsDisposed = true;
         }
     }
 

@@ -20,16 +20,6 @@ namespace Microsoft.Xna.Framework
             get { return new Vector2(0, 0); }
         }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.X + b.X, a.Y + b.Y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.X - b.X, a.Y - b.Y);
-        }
-
         public override string ToString()
         {
             return string.Format("{{X:{0} Y:{1}}}", X, Y);

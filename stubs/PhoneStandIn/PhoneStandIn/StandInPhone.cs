@@ -107,14 +107,18 @@ namespace PhoneStandIn
 
         internal static void Register(DispatcherTimer timer, bool running)
         {
-            if (running) { if (!Timers.Contains(timer)) Timers.Add(timer); }
-            else Timers.Remove(timer);
+            Keep(Timers, timer, running);
         }
 
         internal static void Register(GameTimer timer, bool running)
         {
-            if (running) { if (!GameTimers.Contains(timer)) GameTimers.Add(timer); }
-            else GameTimers.Remove(timer);
+            Keep(GameTimers, timer, running);
+        }
+
+        private static void Keep<T>(List<T> running, T timer, bool isRunning)
+        {
+            if (!isRunning) running.Remove(timer);
+            else if (!running.Contains(timer)) running.Add(timer);
         }
 
         /// <summary>Closes the app: PhoneApplicationService raises Closing (settings are saved then).</summary>

@@ -37,16 +37,6 @@ namespace System.IO.IsolatedStorage
             get { return _applicationSettings ?? (_applicationSettings = new IsolatedStorageSettings()); }
         }
 
-        public int Count
-        {
-            get { return _values.Count; }
-        }
-
-        public ICollection<string> Keys
-        {
-            get { return _values.Keys; }
-        }
-
         public object this[string key]
         {
             get { return _values[key]; }
@@ -61,28 +51,6 @@ namespace System.IO.IsolatedStorage
         public bool Contains(string key)
         {
             return _values.ContainsKey(key);
-        }
-
-        public bool Remove(string key)
-        {
-            return _values.Remove(key);
-        }
-
-        public void Clear()
-        {
-            _values.Clear();
-        }
-
-        public bool TryGetValue<T>(string key, out T value)
-        {
-            object stored;
-            if (_values.TryGetValue(key, out stored) && stored is T)
-            {
-                value = (T)stored;
-                return true;
-            }
-            value = default(T);
-            return false;
         }
 
         public void Save()

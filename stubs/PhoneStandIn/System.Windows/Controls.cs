@@ -38,8 +38,7 @@ namespace System.Windows.Controls
             set
             {
                 _content = value;
-                var element = value as FrameworkElement;
-                if (element != null) element.Parent = this;
+                Adopt(value);
             }
         }
 
@@ -145,8 +144,7 @@ namespace System.Windows.Controls
 
         protected override void InsertItem(int index, UIElement item)
         {
-            var element = item as FrameworkElement;
-            if (element != null) element.Parent = _owner;
+            _owner.Adopt(item);
             base.InsertItem(index, item);
         }
     }
@@ -195,8 +193,7 @@ namespace System.Windows.Controls
             set
             {
                 _content = value;
-                var element = value as FrameworkElement;
-                if (element != null) element.Parent = this;
+                Adopt(value);
             }
         }
 
@@ -244,8 +241,7 @@ namespace System.Windows.Controls
                     var element = ItemTemplate != null
                         ? XamlLoader.CreateFromTemplate(ItemTemplate, item)
                         : new TextBlock { Text = Convert.ToString(item), DataContext = item };
-                    var frameworkElement = element as FrameworkElement;
-                    if (frameworkElement != null) frameworkElement.Parent = this;
+                    Adopt(element);
                     _generated.Add(element);
                 }
             }

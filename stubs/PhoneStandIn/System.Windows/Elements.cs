@@ -139,6 +139,13 @@ namespace System.Windows
             return null;
         }
 
+        /// <summary>Makes this element the parent of a child element, so FindName walks up through it.</summary>
+        internal void Adopt(object child)
+        {
+            var element = child as FrameworkElement;
+            if (element != null) element.Parent = this;
+        }
+
         internal void RaiseLoaded()
         {
             var handler = Loaded;

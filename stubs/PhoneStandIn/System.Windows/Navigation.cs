@@ -93,11 +93,6 @@ namespace System.Windows.Navigation
             get { return _frame.CanGoBack; }
         }
 
-        public Uri CurrentSource
-        {
-            get { return _frame.CurrentSource; }
-        }
-
         public bool Navigate(Uri source)
         {
             return _frame.Navigate(source);

@@ -20,11 +20,6 @@ namespace System.Windows.Threading
             }
         }
 
-        public bool CheckAccess()
-        {
-            return true;
-        }
-
         internal void RunPending()
         {
             while (true)

@@ -287,10 +287,11 @@ namespace Tests
                 Assert.Contains("TextBlock \"New levels\"", screen);
                 Assert.Contains("TextBlock \"Tilt to aim\"", screen);
 
-                phone.Run("tap btnReview", "tap btnApps", "tap btnMail");
+                phone.Run("tap btnReview", "tap btnApps", "tap btnMail", "tap hplCylaza");
                 Assert.Contains("task: MarketplaceReviewTask", phone.Printed);
                 Assert.Contains("task: MarketplaceSearchTask ContentType=Applications, SearchTerms=cylaza", phone.Printed);
                 Assert.Contains("task: EmailComposeTask To=support@company.example, Subject=cylaza.Phone.RoosterShooter, Version=", phone.Printed);
+                Assert.Contains("browser: http://www.company.example", phone.Printed);
             }
         }
 

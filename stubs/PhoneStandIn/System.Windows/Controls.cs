@@ -1,6 +1,7 @@
 // Stand-in for Silverlight's System.Windows.Controls: the controls the pages use, holding their
 // values and children. A button's click, a check box's toggle and a text box's text are what the
-// host's tap and type commands reach.
+// host's tap and type commands reach; a tapped hyperlink with an address prints that the phone's
+// browser opened at it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,6 +10,7 @@ using System.Linq;
 using System.Windows.Media;
 using System.Windows.Navigation;
 using System.Xml.Linq;
+using PhoneStandIn;
 
 namespace System.Windows.Controls
 {
@@ -72,6 +74,12 @@ namespace System.Windows.Controls
     {
         public Uri NavigateUri { get; set; }
         public string TargetName { get; set; }
+
+        internal override void OnClick()
+        {
+            base.OnClick();
+            if (NavigateUri != null) StandInPhone.Print("browser: " + NavigateUri.OriginalString);
+        }
     }
 
     public class ToggleButton : ButtonBase

@@ -12,11 +12,6 @@ namespace Tests
     /// <summary>The engine's rules that the play rests on, on the running app's game.</summary>
     public class EngineRulesTests
     {
-        private static PhoneSession StartTimeGame()
-        {
-            return PhoneSession.Launch().Run("tap BtnGameModes", "tap BtnGameTimeShoot", "tap Level1", "tap BtnStartGame");
-        }
-
         private static Cylaza.Phone.GameEngine.Game Game
         {
             get { return RoosterShooterApp.Game; }
@@ -34,7 +29,7 @@ namespace Tests
         [Fact]
         public void ScoreBasedManagerSpawnsAtItsScoreOnceAndRecyclesInactiveObjects()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 var manager = new ScoreBasedLifeTimeManager<RoosterBrownHorizontal>(Game, 5, 2);
                 Game.CurrentMode.Level.CurrentScore = 4;
@@ -61,7 +56,7 @@ namespace Tests
         [Fact]
         public void RandomTimeManagerSpawnsAndReusesOnlyAtItsAppearanceSecond()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 Game.ElapsedTime = 10;
                 var manager = new RandomTimeLifeTimeManager<RoosterBrownHorizontal>(Game, 2, 3, 4);
@@ -84,7 +79,7 @@ namespace Tests
         [Fact]
         public void AnimationStepsOneFramePerFrameTimeAndANonLoopingOneEnds()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 var strip = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("explosion");
                 var animation = new Animation2D(Game) { Texture = strip, FrameCount = 3, FrameTime = 100, Width = 134, Height = 134, Looping = false };
@@ -114,7 +109,7 @@ namespace Tests
         [Fact]
         public void BlinkingInfoShowsTenFramesHidesTenAndStartsShownWhenTurnedOnAgain()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 var info = new GameInfo(Game) { Font = Game.ContentManager.Load<SpriteFont>("gameFont"), Text = "Reload {0}", DynamicText = new[] { "now" }, Blink = true };
                 bool[] shown = Enumerable.Range(0, 20).Select(frame => DrawnBy(info, frame).Any()).ToArray();
@@ -135,7 +130,7 @@ namespace Tests
         [Fact]
         public void MotivatorsSwitchTheirTargetOffOnceItLeavesTheScreen()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 var leaving = new RoosterBrownHorizontal { Game = Game };
                 leaving.Initialize();
@@ -171,7 +166,7 @@ namespace Tests
         [Fact]
         public void TheCrosshairHitsOnlyATargetItsCentreOverlaps()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 var player = Game.CurrentMode.Player;
                 int centreX = (int)player.Position.X + player.Width / 2;

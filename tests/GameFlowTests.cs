@@ -9,11 +9,6 @@ namespace Tests
     /// <summary>Jobs 9 and 10: pausing, resuming and ending a game, through the launched app.</summary>
     public class GameFlowTests
     {
-        private static PhoneSession StartTimeGame(params (string Key, object Value)[] stored)
-        {
-            return PhoneSession.Launch(stored).Run("tap BtnGameModes", "tap BtnGameTimeShoot", "tap Level1", "tap BtnStartGame");
-        }
-
         private static int RoundsSaved(string mode)
         {
             return IsolatedStorageManager.ReadScordCard("Rooster Shooter").Scores.Count(score => score.Mode == mode);
@@ -22,7 +17,7 @@ namespace Tests
         [Fact]
         public void BackPausesTheGameAndResumeGoesOnWithTheSameGame()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 phone.Run("wait 5");
                 Assert.Contains("text \"Restzeit 55\"", phone.Screen);
@@ -47,7 +42,7 @@ namespace Tests
         [Fact]
         public void RetryFromThePauseOpensTheStartPage()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 phone.Run("wait 1", "back", "tap BtnRetry");
                 Assert.StartsWith("page StartGame", phone.Screen);
@@ -58,7 +53,7 @@ namespace Tests
         [Fact]
         public void GameOverSavesTheRoundTheTotalAndTheBestAndOffersTheNextLevel()
         {
-            using (var phone = StartTimeGame(("NumberOfTriomen", 20L)))
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1", ("NumberOfTriomen", 20L)))
             {
                 phone.Run("wait 30");
                 RoosterShooterApp.Game.CurrentMode.Level.CurrentScore = 55;
@@ -79,7 +74,7 @@ namespace Tests
         [Fact]
         public void ALowerScoreKeepsTheBestAndBackAfterGameOverGoesToTheMenu()
         {
-            using (var phone = StartTimeGame(("Level1", 40)))
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1", ("Level1", 40)))
             {
                 RoosterShooterApp.Game.CurrentMode.Level.CurrentScore = 30;
                 phone.Run("wait 61");
@@ -94,7 +89,7 @@ namespace Tests
         [Fact]
         public void EachModeKeepsOnlyItsFiveBestRounds()
         {
-            using (var phone = StartTimeGame())
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 var card = IsolatedStorageManager.ReadScordCard("Rooster Shooter");
                 foreach (var (mode, points) in new[] { ("Time", 10), ("Time", 20), ("Time", 30), ("Time", 40), ("Time", 50), ("Endless", 5), ("Endless", 1) })
@@ -122,9 +117,8 @@ namespace Tests
         public void NextLevelFollowsTheTrialMaximum(bool trial, string mode, string level, bool offered)
         {
             Microsoft.Phone.Marketplace.LicenseInformation.Trial = trial;
-            using (var phone = PhoneSession.Launch(("Level1", 50)))
+            using (var phone = PhoneSession.StartGame(mode, level, ("Level1", 50)))
             {
-                phone.Run("tap BtnGameModes", "tap " + mode, "tap " + level, "tap BtnStartGame");
                 RoosterShooterApp.Game.CurrentMode.Level.CurrentScore = RoosterShooterApp.Game.CurrentMode.Level.FinishingScore;
                 phone.Run("wait 91");
                 Assert.StartsWith("page GameOverPage", phone.Screen);

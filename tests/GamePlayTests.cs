@@ -10,11 +10,6 @@ namespace Tests
     /// <summary>Jobs 6, 7, 8 and 17: playing the three modes on the host's clock, with taps, tilt and shakes.</summary>
     public class GamePlayTests
     {
-        private static PhoneSession StartGame(string mode, string level, params (string Key, object Value)[] stored)
-        {
-            return PhoneSession.Launch(stored).Run("tap BtnGameModes", "tap " + mode, "tap " + level, "tap BtnStartGame");
-        }
-
         private static Mode CurrentMode
         {
             get { return RoosterShooterApp.Game.CurrentMode; }
@@ -37,15 +32,10 @@ namespace Tests
             phone.Run("tap");
         }
 
-        private static int Hearts(PhoneSession phone)
-        {
-            return phone.Screen.Split('\n').Count(line => line.Contains("texture hunter"));
-        }
-
         [Fact]
         public void TimeGameShowsTheHudAndTiltMovesTheCrosshair()
         {
-            using (var phone = StartGame("BtnGameTimeShoot", "Level1"))
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 phone.Run("wait 1");
                 string screen = phone.Screen;
@@ -54,7 +44,7 @@ namespace Tests
                 Assert.Contains("texture rooster_white_", screen);
                 Assert.Contains("text \"Punkte 0\"", screen);
                 Assert.Contains("text \"Restzeit 59\"", screen);
-                Assert.Equal(5, Hearts(phone));
+                Assert.Equal(5, phone.Drawn("hunter"));
 
                 phone.Run("tilt 0.1 -0.2 -1", "wait 1");
                 Assert.True(CurrentMode.Player.Position.X > 400);
@@ -65,7 +55,7 @@ namespace Tests
         [Fact]
         public void ShootingTargetsChangesScoreHeartsAndTime()
         {
-            using (var phone = StartGame("BtnGameTimeShoot", "Level1"))
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 phone.Run("wait 1");
                 var rooster = CurrentMode.Level.Objects.OfType<RoosterWhiteHorizontal>().Single();
@@ -84,7 +74,7 @@ namespace Tests
                 Assert.Contains("sound: sound/metal", phone.Printed);
                 Assert.Contains("vibrate: 0.1 ms", phone.Printed);
                 Assert.Contains("texture shoot_glas", phone.Screen);
-                Assert.Equal(4, Hearts(phone));
+                Assert.Equal(4, phone.Drawn("hunter"));
 
                 phone.Run("wait 20.5");
                 int elapsed = RoosterShooterApp.Game.ElapsedTime;
@@ -100,7 +90,7 @@ namespace Tests
         [Fact]
         public void TimeGameEndsWhenTheHeartsAreGone()
         {
-            using (var phone = StartGame("BtnGameTimeShoot", "Level1"))
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 CurrentMode.Player.Health = 1;
                 phone.Run("wait 1");
@@ -114,7 +104,7 @@ namespace Tests
         [Fact]
         public void EndlessGameCountsUpAndEndsOnlyWhenTheHeartsAreGone()
         {
-            using (var phone = StartGame("BtnGameEndlessShoot", "LevelEndless1"))
+            using (var phone = PhoneSession.StartGame("BtnGameEndlessShoot", "LevelEndless1"))
             {
                 phone.Run("wait 70");
                 Assert.StartsWith("page GamePage", phone.Screen);
@@ -123,7 +113,7 @@ namespace Tests
                 Spawn<RoosterThiefWhiteVertical>();
                 phone.Run("wait 5");
                 Assert.Equal(3, CurrentMode.Player.Health);
-                Assert.Equal(4, phone.Screen.Split('\n').Count(line => line.Contains("texture shoot_glas")));
+                Assert.Equal(4, phone.Drawn("shoot_glas"));
                 Assert.Contains("text \"Restzeit 85\"", phone.Screen);
 
                 CurrentMode.Player.Health = 2;
@@ -136,10 +126,10 @@ namespace Tests
         [Fact]
         public void ReloadSpendsBulletsBlocksAtZeroAndRefillsOnAShake()
         {
-            using (var phone = StartGame("BtnReloadMode", "LevelReload1"))
+            using (var phone = PhoneSession.StartGame("BtnReloadMode", "LevelReload1"))
             {
                 phone.Run("wait 1");
-                Assert.Equal(5, phone.Screen.Split('\n').Count(line => line.Contains("texture bullet_middle")));
+                Assert.Equal(5, phone.Drawn("bullet_middle"));
                 Assert.Contains("text \"Restzeit 89\"", phone.Screen);
 
                 phone.Run("tap", "tap", "tap", "tap", "tap", "wait 0.1");
@@ -155,7 +145,7 @@ namespace Tests
 
                 phone.Run("shake", "wait 0.1");
                 Assert.Contains("sound: sound/reload", phone.Printed);
-                Assert.Equal(5, phone.Screen.Split('\n').Count(line => line.Contains("texture bullet_middle")));
+                Assert.Equal(5, phone.Drawn("bullet_middle"));
                 Assert.DoesNotContain("Neu laden", phone.Screen);
             }
         }
@@ -163,7 +153,7 @@ namespace Tests
         [Fact]
         public void HalloweenTargetJoinsEveryLevelOnlyInItsWindow()
         {
-            using (var phone = StartGame("BtnGameTimeShoot", "Level1"))
+            using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 bool halloween = ((RoosterShooterApp)System.Windows.Application.Current).IsHalloweenTime;
                 for (int i = 0; i < 32 && !CurrentMode.Level.Objects.OfType<Target1>().Any(); i++) phone.Run("wait 0.5");

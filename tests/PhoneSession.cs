@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.IsolatedStorage;
+using System.Linq;
 using Microsoft.Phone.Marketplace;
 using Microsoft.Xna.Framework.Media;
 using PhoneHost;
@@ -49,6 +50,18 @@ namespace Tests
             if (firstCommand != null) session.Host.Execute(firstCommand);
             session.Host.Start();
             return session;
+        }
+
+        /// <summary>A new player's phone on the game page of a mode's level, as the menus reach it.</summary>
+        public static PhoneSession StartGame(string mode, string level, params (string Key, object Value)[] stored)
+        {
+            return Launch(stored).Run("tap BtnGameModes", "tap " + mode, "tap " + level, "tap BtnStartGame");
+        }
+
+        /// <summary>How many drawings of the shown frame name the texture.</summary>
+        public int Drawn(string texture)
+        {
+            return Screen.Split('\n').Count(line => line.Contains("texture " + texture));
         }
 
         public PhoneSession Run(params string[] commands)

@@ -204,7 +204,7 @@ namespace System.Windows
             string trimmed = value.Trim();
             if (trimmed.StartsWith("{StaticResource"))
             {
-                converted = FindResource(trimmed.Substring("{StaticResource".Length).TrimEnd('}').Trim(), component);
+                converted = FindResource(trimmed, component);
                 if (converted == null || !property.PropertyType.IsInstanceOfType(converted)) return;
             }
             else if (trimmed.StartsWith("{Binding"))
@@ -219,8 +219,10 @@ namespace System.Windows
             property.SetValue(instance, converted);
         }
 
-        private static object FindResource(string key, object component)
+        /// <summary>The resource that "{StaticResource k}" names, on the component or the application.</summary>
+        private static object FindResource(string staticResource, object component)
         {
+            string key = staticResource.Substring("{StaticResource".Length).TrimEnd('}').Trim();
             object found = (component as FrameworkElement)?.Resources[key];
             if (found == null && Application.Current != null) found = Application.Current.Resources[key];
             return found;
@@ -243,7 +245,7 @@ namespace System.Windows
                 if (key == "Path") path = setting;
                 else if (key == "Mode") twoWay = setting == "TwoWay";
                 else if (key == "Source" && setting.StartsWith("{StaticResource"))
-                    source = FindResource(setting.Substring("{StaticResource".Length).TrimEnd('}').Trim(), component);
+                    source = FindResource(setting, component);
             }
             if (source == null || string.IsNullOrEmpty(path)) return;
 

@@ -23,9 +23,11 @@ namespace Tests
             return target;
         }
 
-        /// <summary>Puts the target under the crosshair's centre and taps the game screen.</summary>
+        /// <summary>Puts the target under the crosshair's centre and taps the game screen. The level's
+        /// other objects are taken away first, so none that it spawned at random is hit as well.</summary>
         private static void ShootAt(PhoneSession phone, VisualObject target)
         {
+            CurrentMode.Level.Objects.RemoveAll(other => other != target);
             var player = CurrentMode.Player;
             var centre = new Vector2(player.Position.X + player.Width / 2, player.Position.Y + player.Height / 2);
             target.Position = new Vector2(centre.X - target.ScaledWidth / 2, centre.Y - target.ScaledHeight / 2);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml;
 using Cylaza.BusinessEntities.Base;
 using Cylaza.BusinessEntities.StateTypes;
@@ -15,6 +16,7 @@ namespace Tests
     public class LibraryEntitiesTests
     {
         /// <summary>An entity of the test's own, to reach the protected rule helpers as a subclass does.</summary>
+        [DataContract]
         private sealed class Order : EntityBase
         {
             public Order() : base("Order")
@@ -127,6 +129,11 @@ namespace Tests
             Assert.True(card.Scores.Remove(card.Scores[1]));
             card.Scores.RemoveAt(0);
             Assert.Equal(new[] { 9, 2, 3, 7, 4 }, card.Scores.Select(score => score.Points));
+            card.Scores[1] = new Score { Points = 8 };
+            Assert.Equal(new[] { 9, 8, 3, 7, 4 }, card.Scores.Select(score => score.Points));
+            var copied = new Score[7];
+            card.Scores.CopyTo(copied, 2);
+            Assert.Equal(new[] { 9, 8, 3, 7, 4 }, copied.Skip(2).Select(score => score.Points));
 
             Assert.Throws<IndexOutOfRangeException>(() => card.Scores[5]);
             Assert.Throws<IndexOutOfRangeException>(() => card.Scores.Insert(-1, new Score()));
@@ -176,6 +183,27 @@ namespace Tests
             Assert.Equal(ValidationDataType.Date, date.DataType);
             Assert.Equal("2012-12-31", date.MaxValue);
             Assert.Equal("<Order />", read.OuterXml);
+
+            order.BrokenRules.AddMessage("Price", "Price.Missing", RuleType.FieldValueMissing);
+            Assert.Equal(new[] { "Name.Missing", "Price.Missing" }, order.BrokenRules.GetMessages(RuleType.FieldValueMissing).Select(message => message.ResourceName));
+            Assert.Equal("Price.NotValid", order.BrokenRules.GetMessages(RuleType.DomainViolation).Single().ResourceName);
+        }
+
+        [Fact]
+        public void DataContractCopiesKeepTheStateDirtyFlagAndRules()
+        {
+            var order = new Order { Discount = 3 };
+            order.BrokenRules.AddMessage("Price", "Price.NotValid", RuleType.DomainViolation);
+            order.IsDirty = true;
+            var serializer = new DataContractSerializer(typeof(Order));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, order);
+            stream.Position = 0;
+
+            var copy = (Order)serializer.ReadObject(stream);
+            Assert.Equal(3m, copy.Discount);
+            Assert.True(copy.IsDirty);
+            Assert.Equal("Price.NotValid", copy.BrokenRules["Price"].Single().ResourceName);
         }
 
         [Fact]

@@ -118,7 +118,8 @@ public class XDocumentNodeState : IGraphNodeState
 			{
 				throw new ArgumentNullException("value");
 			}
-			// The setter inserts rather than overwriting, so the child count grows by one.
+			// The child at index is replaced, so the child count stays the same.
+			RemoveAt(index, childElementName);
 			Insert(index, value, childElementName);
 		}
 	}

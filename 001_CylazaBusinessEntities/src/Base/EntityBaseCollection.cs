@@ -97,7 +97,7 @@ namespace Cylaza.BusinessEntities.Base
 
         #region indexers
         /// <summary>
-        /// The setter inserts at the index instead of replacing, so the count grows by one.
+        /// The setter replaces the item at the index, so the count stays the same.
         /// </summary>
         public TItem this[int index]
         {
@@ -111,7 +111,12 @@ namespace Cylaza.BusinessEntities.Base
 
             set
             {
-                this.Insert(index, value);
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+
+                this.NodeState[index, this._childElementName] = value.NodeState;
             }
         }
           
@@ -243,8 +248,7 @@ namespace Cylaza.BusinessEntities.Base
 
 
         /// <summary>
-        /// index is used both as the first item read and the first array slot, and the loop runs to
-        /// the array's end, so the collection must hold at least that many items.
+        /// Every item is copied, the first into the array slot at index.
         /// </summary>
         public void CopyTo(TItem[] array, int index)
         {
@@ -253,9 +257,9 @@ namespace Cylaza.BusinessEntities.Base
                 throw new ArgumentNullException("array");
             }
 
-            for (int i = index; i < array.GetLength(0); i++)
+            for (int i = 0; i < this.Count; i++)
             {
-                array.SetValue(this[i], i);
+                array.SetValue(this[i], index + i);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Cylaza.BusinessEntities.Validation;
 
@@ -38,7 +39,7 @@ namespace Cylaza.BusinessEntities.Base
         /// Cache of root element names per entity type, filled on first use by
         /// GetElementNameFromType.
         /// </summary>
-        private static Dictionary<Type, string> ElementNames = new Dictionary<Type, string>(200);
+        private static ConcurrentDictionary<Type, string> ElementNames = new ConcurrentDictionary<Type, string>();
 
         [XmlIgnore]
         public EventHandler<ValidationEventArguments> Validating;
@@ -132,7 +133,7 @@ namespace Cylaza.BusinessEntities.Base
         [DataMember]
         public virtual RuleMessageCollection BrokenRules
         {
-            get { return this._brokenRules; }
+            get { return this._brokenRules ?? (this._brokenRules = new RuleMessageCollection()); }
         }
 
 
@@ -146,7 +147,7 @@ namespace Cylaza.BusinessEntities.Base
         [DataMember]
         public virtual RuleMessageCollection PassedRules
         {
-            get { return this._passedRules; }
+            get { return this._passedRules ?? (this._passedRules = new RuleMessageCollection()); }
         }
 
 
@@ -431,8 +432,8 @@ namespace Cylaza.BusinessEntities.Base
 
 
         /// <summary>
-        /// Called before deserialization fills the data members, so InternalSerializedState may
-        /// still be empty here and yields a fresh state.
+        /// Called after deserialization has filled the data members; an empty
+        /// InternalSerializedState yields a fresh state.
         /// </summary>
         protected virtual void Deserialize(StreamingContext context)
         {
@@ -739,9 +740,9 @@ namespace Cylaza.BusinessEntities.Base
         }
 
         /// <summary>
-        /// Runs on OnDeserializing, before data members are set.
+        /// Runs on OnDeserialized, after the data members are set.
         /// </summary>
-        [OnDeserializing()]
+        [OnDeserialized()]
         public void OnDeserializedMethod(StreamingContext context)
         {
             this.Deserialize(context);

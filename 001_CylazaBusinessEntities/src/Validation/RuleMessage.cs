@@ -53,9 +53,7 @@ namespace Cylaza.BusinessEntities.Validation
             // "EmailPattern") passes.
             if (string.IsNullOrEmpty(regularExpression) && string.IsNullOrEmpty(regularExpressionResourceName))
             {
-                // The text passed here lands in the exception's parameter name slot, so callers
-                // reading ParamName get this whole sentence.
-                throw new ArgumentNullException("At least on parameter should not be null or empty. Please ensure that either the parameter 'regularExpression' or the parameter 'regularExpressionResourceName' contains a valid string.");
+                throw new ArgumentNullException("regularExpression", "At least on parameter should not be null or empty. Please ensure that either the parameter 'regularExpression' or the parameter 'regularExpressionResourceName' contains a valid string.");
             }
             _regularExpression = regularExpression;
             _regularExpressionResourceName = regularExpressionResourceName; 

@@ -30,8 +30,8 @@ namespace Cylaza.BusinessEntities.Validation
 
 
         /// <summary>
-        /// The RuleType index stores the list of the first MessageId seen for that type, so later
-        /// messages of the same type under another MessageId are not returned by GetMessages.
+        /// The RuleType index keeps a list of its own per type, so GetMessages returns the messages
+        /// of that type under every MessageId.
         /// </summary>
         public void AddMessage(RuleMessage message)
         {
@@ -48,11 +48,12 @@ namespace Cylaza.BusinessEntities.Validation
 
             messages.Add(message);
 
-            // Only the first list for a RuleType is recorded; an existing entry is never replaced.
             if (!this._ruleTypeMessageList.ContainsKey(message.RuleType))
             {
-                this._ruleTypeMessageList[message.RuleType] = messages;
+                this._ruleTypeMessageList[message.RuleType] = new List<RuleMessage>();
             }
+
+            this._ruleTypeMessageList[message.RuleType].Add(message);
         }
 
 

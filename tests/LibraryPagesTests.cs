@@ -72,6 +72,7 @@ namespace Tests
         {
             FBClientInitializer.AppId = "4711";
             FBClientInitializer.RequestedPermissions = new[] { "email", "publish_stream" };
+            typeof(FBClientInitializer).GetProperty("FbClient").SetValue(null, null);
             using (var phone = PhoneSession.Launch())
             {
                 Open(phone, "FaceBookLogin.xaml");
@@ -79,6 +80,11 @@ namespace Tests
 
                 phone.Run("browse https://www.facebook.com/login.php?next=1");
                 Assert.StartsWith("page FaceBookLogin", phone.Screen);
+                phone.Run("browse http://www.facebook.com/connect/login_success.html?error_reason=user_denied&error=access_denied");
+                Assert.StartsWith("page MainPage", phone.Screen);
+                Assert.False(FBClientInitializer.IsInitialized);
+
+                Open(phone, "FaceBookLogin.xaml");
                 phone.Run("browse http://www.facebook.com/connect/login_success.html#access_token=AAAB123&expires_in=0");
                 Assert.StartsWith("page MainPage", phone.Screen);
                 Assert.True(FBClientInitializer.IsInitialized);

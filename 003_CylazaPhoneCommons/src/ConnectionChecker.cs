@@ -78,19 +78,22 @@ namespace Cylaza.Phone.Commons
 
         private void NetworkChange_NetworkAddressChanged(object sender, EventArgs e)
         {
-            CheckNetworkState();
+            // The event may come on a background thread, so the check runs on the UI dispatcher.
+            _messageCanvas.Dispatcher.BeginInvoke(CheckNetworkState);
         }
 
         /// <summary>
-        /// Each call creates a new timer and adds another address-change handler; none are removed.
+        /// A second call on the same checker releases the earlier timer and address-change handler.
         /// </summary>
         public void BindCanvas(Canvas messageCanvas, int countdown = 5, bool showWhenDisconnected = true)
         {
             _messageCanvas = messageCanvas;
             _countdown = countdown;
             _shownWhenDisconnected = showWhenDisconnected;
+            if (_countdownTimer != null) _countdownTimer.Dispose();
             _countdownTimer = new Timer(CountdownTimer_OnChange);
 
+            NetworkChange.NetworkAddressChanged -= NetworkChange_NetworkAddressChanged;
             NetworkChange.NetworkAddressChanged += NetworkChange_NetworkAddressChanged;
             // The check runs once straight away so the canvas matches the current state.
             CheckNetworkState();

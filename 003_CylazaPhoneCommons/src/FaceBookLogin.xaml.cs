@@ -31,9 +31,9 @@ namespace Cylaza.Phone.Commons
 
             Uri loginUri;
 
-            // Navigating here with a "logout" query key signs the user out; any other navigation
-            // signs them in.
-            if (NavigationContext.QueryString.ContainsKey("logout")) { loginUri = GetFbLogoutUri(); }
+            // Navigating here with a "logout" query key signs the user out and drops the stored
+            // client; any other navigation signs them in.
+            if (NavigationContext.QueryString.ContainsKey("logout")) { FBClientInitializer.FbClient = null; loginUri = GetFbLogoutUri(); }
             else { loginUri = GetFbLoginUri(); }
 
             BrowserControl.Navigate(loginUri);
@@ -53,11 +53,11 @@ namespace Cylaza.Phone.Commons
             // keep moving through the login pages.
             if (loginClient.TryParseOAuthCallbackUrl(e.Uri, out loginResult))
             {
-                // The token from the callback replaces any earlier client, and IsInitialized
-                // becomes true from here on.
-                FBClientInitializer.FbClient = new FacebookClient(loginResult.AccessToken);
+                // Only a successful callback carries a token; it replaces any earlier client, and
+                // IsInitialized becomes true from here on. A denied login keeps the client as it was.
+                if (loginResult.IsSuccess) FBClientInitializer.FbClient = new FacebookClient(loginResult.AccessToken);
 
-                // Returning to the calling page ends the login flow there.
+                // Returning to the calling page ends the login flow there, whether it succeeded or not.
                 if (NavigationService.CanGoBack) NavigationService.GoBack();
                 // Handle the result here.
                 return;

@@ -70,7 +70,10 @@ namespace Facebook
             return new Uri(LogoutAddress + "?" + Query(parameters));
         }
 
-        /// <summary>True when the address carries an access_token in its fragment or query.</summary>
+        /// <summary>
+        /// True when the address carries an access_token (a success) or an error (a denied login,
+        /// no token) in its fragment or query.
+        /// </summary>
         public bool TryParseOAuthCallbackUrl(Uri url, out FacebookOAuthResult facebookOAuthResult)
         {
             facebookOAuthResult = null;
@@ -80,9 +83,11 @@ namespace Facebook
                 foreach (string pair in part.TrimStart('#', '?').Split('&'))
                 {
                     int equals = pair.IndexOf('=');
-                    if (equals > 0 && pair.Substring(0, equals) == "access_token" && equals < pair.Length - 1)
+                    string key = equals > 0 ? pair.Substring(0, equals) : null;
+                    if ((key == "access_token" || key == "error") && equals < pair.Length - 1)
                     {
-                        facebookOAuthResult = new FacebookOAuthResult { AccessToken = Uri.UnescapeDataString(pair.Substring(equals + 1)) };
+                        facebookOAuthResult = new FacebookOAuthResult();
+                        if (key == "access_token") facebookOAuthResult.AccessToken = Uri.UnescapeDataString(pair.Substring(equals + 1));
                         return true;
                     }
                 }

@@ -73,6 +73,12 @@ namespace Tests
                 Game.ElapsedTime = 13;
                 Assert.Null(manager.CreateInstances());
                 Assert.True(created[0].Active);
+
+                manager.RecycleObjects = false;
+                created[1].Active = false;
+                Game.ElapsedTime = 16;
+                manager.CreateInstances();
+                Assert.False(created[1].Active);
             }
         }
 
@@ -157,7 +163,7 @@ namespace Tests
                 var falling = new Target1 { Game = Game };
                 falling.Initialize();
                 var down = new VerticalMovitvator(Game, falling, false);
-                falling.Position = new Vector2(300, 480 - falling.ScaledHeight / 2 - 1);
+                falling.Position = new Vector2(300, 479);
                 down.Move();
                 Assert.False(falling.Active);
             }
@@ -181,6 +187,11 @@ namespace Tests
                 Assert.False(target.DetectCollision(player) && target.ActiveAnimation == null);
                 target.ActiveAnimation = null;
                 Assert.False(target.DetectCollision(player));
+
+                var hole = new EngineTexture2D(Game, Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("shoot_glas1")) { Position = new Vector2(5, 7) };
+                target.ActiveTexture = hole;
+                Assert.False(hole.Active);
+                Assert.Equal("texture shoot_glas1 at 5,7", DrawnBy(target.ActiveTexture, 0).Single());
             }
         }
     }

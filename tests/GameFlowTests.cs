@@ -47,6 +47,11 @@ namespace Tests
                 phone.Run("wait 1", "back", "tap BtnRetry");
                 Assert.StartsWith("page StartGame", phone.Screen);
                 Assert.Equal(0, RoundsSaved("Time"));
+
+                var earlier = RoosterShooterApp.Game.CurrentMode;
+                phone.Run("tap BtnStartGame", "wait 1");
+                Assert.Null(earlier.Level);
+                Assert.Contains("text \"Restzeit 59\"", phone.Screen);
             }
         }
 

@@ -61,6 +61,7 @@ namespace Tests
             {
                 phone.Run("wait 1");
                 var rooster = CurrentMode.Level.Objects.OfType<RoosterWhiteHorizontal>().Single();
+                rooster.DestroyAnimation = rooster.Animations["explosion"];
                 ShootAt(phone, rooster);
                 Assert.True(rooster.IsDestroyed);
                 Assert.Contains("sound: sound/explosion", phone.Printed);

@@ -44,8 +44,10 @@ namespace Cylaza.Phone.GameEngine
       if (serviceType == null)
         throw new ArgumentNullException("serviceType");
 
-      // An unregistered type throws KeyNotFoundException instead of returning null.
-      return this.services[serviceType];
+      // An unregistered type gives null, as the service-provider contract asks.
+      object service;
+      this.services.TryGetValue(serviceType, out service);
+      return service;
     }
 
     /// <summary>

@@ -51,16 +51,19 @@ namespace Cylaza.Phone.GameEngine
 
         return null;
       }
-      // Works like ActiveAnimation. A clone is stored under DestroyAnimationName and the passed-in
-      // object is turned off.
+      // Works like ActiveAnimation. A clone is stored under DestroyAnimationName, replacing and
+      // disposing an earlier one, and the passed-in object is turned off. The clone stays off until
+      // Destroy turns it on.
       set
       {
         if (value != null)
         {
           Animation2D copy = (Animation2D)value.Clone();
 
+          if (this.Animations.ContainsKey(DestroyAnimationName))
+            this.Animations[DestroyAnimationName].Dispose();
           this.Animations[DestroyAnimationName] = copy;
-          copy.Active = true;
+          copy.Active = false;
 
           value.Active = false;
         }
@@ -148,7 +151,7 @@ namespace Cylaza.Phone.GameEngine
         if ((player == null) && (animation == null))
           return;
 
-        if (player.Active && player.DetectCollision(this))
+        if (player != null && player.Active && player.DetectCollision(this))
         {
           // A collision is ignored while the destroy animation is playing, so Destroy runs once
           // per hit.

@@ -28,6 +28,11 @@ namespace Cylaza.Phone.GameEngine
     protected DrawableGameComponent(DrawableGameComponent copy)
       : base(copy)
     {
+      this.Color = copy.Color;
+      this.Position = copy.Position;
+      this.Width = copy.Width;
+      this.Height = copy.Height;
+      this.Scale = copy.Scale;
     }
 
     public Color Color { get; set; }

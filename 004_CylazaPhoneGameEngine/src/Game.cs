@@ -222,8 +222,8 @@ namespace Cylaza.Phone.GameEngine
     {
       GraphicsDeviceExtensions.SetSharingMode(SharedGraphicsDeviceManager.Current.GraphicsDevice, true);
 
-      // Initialze builds new timers, a new accelerometer and a new Mode, so each Start begins from
-      // a fresh mode.
+      // Initialze releases the earlier ones and builds new timers, a new accelerometer and a new
+      // Mode, so each Start begins from a fresh mode.
       Initialze();
 
       this.ElapsedTime = 0;
@@ -298,6 +298,11 @@ namespace Cylaza.Phone.GameEngine
 
     public void Initialze()
     {
+      // What an earlier start made is released before it is replaced.
+      this.Dispose();
+      if (_gameTimer != null)
+        _gameTimer.Dispose();
+
       this.Gesture = default(GestureSample);
 
       this.Accelerometer = new Accelerometer();
@@ -351,6 +356,18 @@ namespace Cylaza.Phone.GameEngine
       {
         this.Accelerometer.Dispose();
         this.Accelerometer = null;
+      }
+
+      if (_gamePad != null)
+      {
+        _gamePad.Dispose();
+        _gamePad = null;
+      }
+
+      if (_contentManager != null)
+      {
+        _contentManager.Dispose();
+        _contentManager = null;
       }
 
       GC.SuppressFinalize(this);

@@ -86,8 +86,8 @@ namespace Cylaza.Phone.GameEngine
           {
             StringBuilder text = new StringBuilder();
             // AppendFormat throws if Text is null or refers to a placeholder that DynamicText does
-            // not have.
-            text.AppendFormat(this.Text, this.DynamicText);
+            // not have; a plain text needs no DynamicText.
+            text.AppendFormat(this.Text, this.DynamicText ?? new string[0]);
             this.Game.GamePad.DrawString(this.Font, text.ToString(), this.Position, this.Color);
           }
         }

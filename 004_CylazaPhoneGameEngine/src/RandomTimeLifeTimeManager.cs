@@ -96,7 +96,7 @@ namespace Cylaza.Phone.GameEngine
       }
       else
       {
-        if (_appearanceTime - this.Game.ElapsedTime == 0)
+        if (_recycleObjects && _appearanceTime - this.Game.ElapsedTime == 0)
         {
           IEnumerable<VisualObject> deactivatedObjects = from deactivatedObject in _objects
                                                          where deactivatedObject.Active == false

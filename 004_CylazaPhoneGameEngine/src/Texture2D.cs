@@ -48,6 +48,15 @@ namespace Cylaza.Phone.GameEngine
     }
 
     /// <summary>
+    /// Copy constructor used by Clone; the copy wraps the same XNA texture.
+    /// </summary>
+    protected Texture2D(Texture2D copy)
+      : base(copy)
+    {
+      _texture = copy._texture;
+    }
+
+    /// <summary>
     /// The wrapped XNA texture is disposed here, and it may be shared with other wrappers made from
     /// it.
     /// </summary>
@@ -65,6 +74,11 @@ namespace Cylaza.Phone.GameEngine
         // Draw must run between the Begin and End of the game's SpriteBatch.
         this.Game.GamePad.Draw(_texture, this.Position, this.Color);
       }
+    }
+
+    public override GameComponent Clone()
+    {
+      return new Texture2D(this);
     }
 
     /// <summary>

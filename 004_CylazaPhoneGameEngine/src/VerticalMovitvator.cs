@@ -36,9 +36,9 @@ namespace Cylaza.Phone.GameEngine
         this.Target.Position = position;
 
         Rectangle bounds = this.Game.Viewport.TitleSafeArea;
-        // The upper limit is a full scaled height above the top. The lower limit is half a scaled
-        // height before the bottom of the safe area.
-        if ((position.Y < this.Target.ScaledHeight * -1) || (position.Y > bounds.Height - (this.Target.ScaledHeight / 2)))
+        // The upper limit is a full scaled height above the top. The lower limit is the bottom of
+        // the safe area, so the target has left the screen either way.
+        if ((position.Y < this.Target.ScaledHeight * -1) || (position.Y > bounds.Height))
         {
           this.Active = false;
           this.Target.Active = false;

@@ -75,14 +75,16 @@ namespace Cylaza.Phone.GameEngine
 
         return null;
       }
-      // The stored value is a clone. The object passed in is turned off and only the clone is
-      // drawn. Setting null removes and disposes the current clone.
+      // The stored value is a clone, replacing and disposing an earlier one. The object passed in is
+      // turned off and only the clone is drawn. Setting null removes and disposes the current clone.
       set
       {
         if (value != null)
         {
           Animation2D copy = (Animation2D)value.Clone();
 
+          if (this.Animations.ContainsKey(ActiveAnimationName))
+            this.Animations[ActiveAnimationName].Dispose();
           this.Animations[ActiveAnimationName] = copy;
           copy.Active = true;
 

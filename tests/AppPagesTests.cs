@@ -263,6 +263,22 @@ namespace Tests
         }
 
         [Fact]
+        public void BackWithNoHistoryStillLeadsToThePageAbove()
+        {
+            using (var phone = PhoneSession.Launch())
+            {
+                foreach (var (page, above) in new[] { ("InstructionPage", "MainPage"), ("ScorePointsListPage", "InstructionPage"), ("ScoreCard", "MainPage"), ("SelectGameModePage", "MainPage"), ("LevelPage", "SelectGameModePage"), ("StartGame", "LevelPage") })
+                {
+                    phone.Host.Frame.Navigate(new Uri("/" + page + ".xaml", UriKind.Relative));
+                    phone.Run("screen");
+                    while (phone.Host.Frame.CanGoBack) phone.Host.Frame.RemoveBackEntry();
+                    phone.Run("back");
+                    Assert.StartsWith("page " + above, phone.Screen);
+                }
+            }
+        }
+
+        [Fact]
         public void InstructionsLeadToTheScorePointsPageAndBackToTheMenu()
         {
             using (var phone = PhoneSession.Launch())

@@ -70,6 +70,7 @@ namespace Tests
                 Assert.DoesNotContain("BtnResume", phone.Screen);
                 Assert.Equal(1, RoundsSaved("Time"));
                 Assert.Equal(55, IsolatedStorageManager.RetrieveOrDefault("Level1"));
+                Assert.Contains("sound: sound/cashRegister", phone.Printed);
 
                 phone.Run("tap BtnNextLevel");
                 Assert.Contains("beginnen2\"", phone.Screen);
@@ -86,6 +87,7 @@ namespace Tests
                 Assert.Equal(40, IsolatedStorageManager.RetrieveOrDefault("Level1"));
                 Assert.DoesNotContain("BtnNextLevel", phone.Screen);
 
+                while (phone.Host.Frame.CanGoBack) phone.Host.Frame.RemoveBackEntry();
                 phone.Run("back");
                 Assert.StartsWith("page MainPage", phone.Screen);
             }

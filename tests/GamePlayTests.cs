@@ -75,7 +75,7 @@ namespace Tests
                 Assert.Equal(2, CurrentMode.Level.CurrentScore);
                 Assert.Equal(4, CurrentMode.Player.Health);
                 Assert.Contains("sound: sound/metal", phone.Printed);
-                Assert.Contains("vibrate: 0.1 ms", phone.Printed);
+                Assert.Contains("vibrate: 1000 ms", phone.Printed);
                 Assert.Contains("texture shoot_glas", phone.Screen);
                 Assert.Equal(4, phone.Drawn("hunter"));
 
@@ -150,6 +150,10 @@ namespace Tests
                 Assert.Contains("sound: sound/reload", phone.Printed);
                 Assert.Equal(5, phone.Drawn("bullet_middle"));
                 Assert.DoesNotContain("Neu laden", phone.Screen);
+
+                phone.Run("back", "tap BtnRetry", "tap BtnStartGame", "tap", "wait 0.1", "shake", "wait 0.1");
+                Assert.StartsWith("page GamePage", phone.Screen);
+                Assert.Equal(5, phone.Drawn("bullet_middle"));
             }
         }
 

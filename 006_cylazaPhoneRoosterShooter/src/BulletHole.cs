@@ -20,8 +20,8 @@ namespace cylaza.Phone.RoosterShooter
         protected override System.Collections.Generic.Dictionary<string, Texture2D> CreateTextures()
         {
             Dictionary<string, Texture2D> ret = new Dictionary<string,Texture2D>(1);
-// Next(1,4) returns 1, 2 or 3, so the shoot_glas4 texture is never picked here.
-ret.Add("_ActiveTexture", new Texture2D(Game, Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(string.Format("shoot_glas{0}", Game.Randomizer.Next(1,4)))));
+// Next(1,5) returns 1 to 4, one of the four shoot_glas textures.
+ret.Add("_ActiveTexture", new Texture2D(Game, Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(string.Format("shoot_glas{0}", Game.Randomizer.Next(1,5)))));
             return ret;
         }
 

@@ -115,9 +115,8 @@ namespace cylaza.Phone.RoosterShooter
             txtTriomenTotal.Text = String.Format(AppResource.strTxtTotalTriomen, _totalTriomen);
             if (appSettings.CheckBoxSound)
             {
-                // The flag is already true after SaveScore, so the sound plays only when this
-                // method runs before any save has happened.
-                if (!_isScoreAlreadySaved)
+                // The sound plays once SaveScore has added the round to the total.
+                if (_isScoreAlreadySaved)
                 {
                     var sound = App.Game.ContentManager.Load<SoundEffect>("sound/cashRegister");
                     sound.Play();
@@ -247,8 +246,9 @@ namespace cylaza.Phone.RoosterShooter
                 {
                     // Clears the history, so Back never returns to a game that has stopped.
                     NavigationService.RemoveBackEntry();
-                    this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
                 }
+                this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+                e.Cancel = true;
             }
         }
 

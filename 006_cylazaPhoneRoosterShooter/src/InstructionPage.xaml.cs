@@ -48,16 +48,17 @@ namespace cylaza.Phone.RoosterShooter
 
 
         /// <summary>
-        /// Clears the back stack one entry at a time and navigates to the main page. If the stack
-        /// is empty, nothing is removed and no navigation happens.
+        /// Clears the back stack one entry at a time and then navigates once to the main page,
+        /// cancelling the back press.
         /// </summary>
         private void PhoneApplicationPage_BackKeyPress(object sender, CancelEventArgs e)
         {
             while (this.NavigationService.CanGoBack)
             {
                 this.NavigationService.RemoveBackEntry();
-                this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
             }
+            this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            e.Cancel = true;
 
 
         }

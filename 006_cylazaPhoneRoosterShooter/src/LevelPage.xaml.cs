@@ -385,8 +385,9 @@ namespace cylaza.Phone.RoosterShooter
                 {
                     // Since it might be dangerous to remove all back entries, the SystemException is suppressed.
                 }
-                NavigationService.Navigate(new Uri("/SelectGameModePage.xaml", UriKind.Relative));
             }
+            NavigationService.Navigate(new Uri("/SelectGameModePage.xaml", UriKind.Relative));
+            e.Cancel = true;
         }
 
         /// <summary>

@@ -97,6 +97,7 @@ namespace cylaza.Phone.RoosterShooter
             if ((System.Windows.Application.Current as App).IsTrialTest)
             {
                 this.NavigationService.Navigate(new Uri("/BuyAppPage.xaml", UriKind.Relative));
+                e.Cancel = true;
             }
         }
 

@@ -36,8 +36,8 @@ namespace cylaza.Phone.RoosterShooter
         {
             // The reload round ends once elapsed time reaches 90.
             EndTime = 90;
-            // The shake helper is one shared instance, so the handler added here stays attached to
-            // it beyond this mode.
+            // The shake helper is one shared instance, so the handler added here is taken off again
+            // in Clean, when this mode is released.
             _shakeGesture = ShakeGesturesHelper.Instance;
             // Two moves are needed before a shake counts as a reload gesture.
             _shakeGesture.MinimumRequiredMovesForShake = 2;
@@ -62,6 +62,12 @@ namespace cylaza.Phone.RoosterShooter
 
 
         #region Methods
+
+        protected override void Clean()
+        {
+            _shakeGesture.ShakeGesture -= _shakeGesture_ShakeGesture;
+            base.Clean();
+        }
 
         protected override Level CreateLevel()
         {

@@ -116,8 +116,8 @@ namespace cylaza.Phone.RoosterShooter
             // objects so it is updated and drawn with them.
             bulletHole.Position = Position;
             Game.CurrentMode.Level.Objects.Add(bulletHole);
-            // The TimeSpan(long) constructor counts 100 ns ticks, so 1000 ticks is 0.1 ms.
-            VibrateController.Default.Start(new TimeSpan(1000));
+            // The vibration lasts 1000 ms.
+            VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
 
             ((Player)Game.CurrentMode.Player).Health -= 1;
         }

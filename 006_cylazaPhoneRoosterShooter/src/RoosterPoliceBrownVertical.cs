@@ -87,7 +87,7 @@ namespace cylaza.Phone.RoosterShooter
                     {
                         X = Game.Randomizer.Next(Game.GamePadBounds.Left + ScaledWidth,
                             Game.GamePadBounds.Right - ScaledWidth),
-                        Y = Game.GamePadBounds.Top - ScaledWidth
+                        Y = Game.GamePadBounds.Top - ScaledHeight
                     };
             }
         }
@@ -112,7 +112,7 @@ namespace cylaza.Phone.RoosterShooter
             Game.CurrentMode.Level.Objects.Add(bulletHole);
 
             // Vibration when hitting a police
-            Microsoft.Devices.VibrateController.Default.Start(new TimeSpan(1000));
+            Microsoft.Devices.VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
 
 
             //Remove one life from player

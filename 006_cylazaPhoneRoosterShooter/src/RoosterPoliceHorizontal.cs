@@ -118,9 +118,8 @@ namespace cylaza.Phone.RoosterShooter
             bulletHole.Initialize();
             bulletHole.Position = Position;
             Game.CurrentMode.Level.Objects.Add(bulletHole);
-            // A TimeSpan built from 1000 ticks is 0.1 ms, so the vibration is only a very short
-            // pulse.
-            VibrateController.Default.Start(new TimeSpan(1000));
+            // The vibration lasts 1000 ms.
+            VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
             // Shooting a police bird costs the player one health point, on top of the negative
             // score.
             Game.CurrentMode.Player.Health -= 1;

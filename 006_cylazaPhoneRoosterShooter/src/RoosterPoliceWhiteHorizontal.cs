@@ -111,8 +111,8 @@ namespace cylaza.Phone.RoosterShooter
             bulletHole.Position = Position;
             Game.CurrentMode.Level.Objects.Add(bulletHole);
 
-            // A TimeSpan of 1000 ticks lasts 0.1 ms.
-            VibrateController.Default.Start(new TimeSpan(1000));
+            // The vibration lasts 1000 ms.
+            VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
 
             Game.CurrentMode.Player.Health = Game.CurrentMode.Player.Health - 1;
 

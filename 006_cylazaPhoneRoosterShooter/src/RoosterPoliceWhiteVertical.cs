@@ -83,7 +83,7 @@ namespace cylaza.Phone.RoosterShooter
                 position = new Vector2
                 {
                     X = Game.Randomizer.Next(Game.GamePadBounds.Left + ScaledWidth, Game.GamePadBounds.Right - ScaledWidth),
-                    Y = Game.GamePadBounds.Top - ScaledWidth
+                    Y = Game.GamePadBounds.Top - ScaledHeight
                 };
             }
 
@@ -111,8 +111,8 @@ namespace cylaza.Phone.RoosterShooter
             bulletHole.Position = Position;
             Game.CurrentMode.Level.Objects.Add(bulletHole);
 
-            // A TimeSpan of 1000 ticks lasts 0.1 ms, not one second.
-            VibrateController.Default.Start(new TimeSpan(1000));
+            // The vibration lasts 1000 ms, one second.
+            VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
 
             // The game mode ends the game when Health reaches exactly 0.
             Game.CurrentMode.Player.Health = Game.CurrentMode.Player.Health - 1;

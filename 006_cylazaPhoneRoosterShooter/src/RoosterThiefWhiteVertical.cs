@@ -98,9 +98,8 @@ namespace cylaza.Phone.RoosterShooter
             Game.CurrentMode.Level.Objects.Add(bh3);
             Game.CurrentMode.Level.Objects.Add(bh4);
 
-            // A TimeSpan built from a single number counts ticks of 100 ns, so 1000 ticks is 0.1
-            // ms.
-            VibrateController.Default.Start(new TimeSpan(1000));
+            // The vibration lasts 1000 ms.
+            VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
             Game.CurrentMode.Player.Health -= 2;
             Game.ElapsedTime += 10;
         }

@@ -69,7 +69,7 @@ namespace cylaza.Phone.RoosterShooter
                                 : new Vector2
                                 {
                                     X = Game.Randomizer.Next(Game.GamePadBounds.Left + ScaledWidth, Game.GamePadBounds.Right - ScaledWidth),
-                                    Y = Game.GamePadBounds.Top - ScaledWidth
+                                    Y = Game.GamePadBounds.Top - ScaledHeight
                                 };
         }
 

@@ -33,12 +33,13 @@ namespace cylaza.Phone.RoosterShooter
         private void PhoneApplicationPage_BackKeyPress(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Clears the back stack and goes to MainPage; the loop runs as long as a back entry is
-            // left.
+            // left, and the navigation replaces the back press.
             while (NavigationService.CanGoBack)
             {
                 NavigationService.RemoveBackEntry();
-                NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
             }
+            NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            e.Cancel = true;
         }
     }
 }

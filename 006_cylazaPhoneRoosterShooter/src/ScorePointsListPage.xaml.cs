@@ -26,12 +26,13 @@ namespace cylaza.Phone.RoosterShooter
         private void PhoneApplicationPage_BackKeyPress(object sender, CancelEventArgs e)
         {
             // CanGoBack is checked again after each removal, so the loop runs once per back-stack
-            // entry.
+            // entry; the navigation then happens once, instead of the back press.
             while (NavigationService.CanGoBack)
             {
                 NavigationService.RemoveBackEntry();
-                NavigationService.Navigate(new Uri("/InstructionPage.xaml", UriKind.Relative));
             }
+            NavigationService.Navigate(new Uri("/InstructionPage.xaml", UriKind.Relative));
+            e.Cancel = true;
         }
     }
 }

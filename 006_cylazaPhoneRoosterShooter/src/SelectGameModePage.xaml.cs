@@ -64,16 +64,17 @@ namespace cylaza.Phone.RoosterShooter
         }
 
         /// <summary>
-        /// The back stack is cleared while MainPage is requested, so pressing back from here leads
-        /// to the main menu and not to earlier game pages.
+        /// The back stack is cleared and then MainPage is requested, so pressing back from here
+        /// leads to the main menu and not to earlier game pages.
         /// </summary>
         private void PhoneApplicationPage_BackKeyPress(object sender, CancelEventArgs e)
         {
             while (this.NavigationService.CanGoBack)
             {
                 this.NavigationService.RemoveBackEntry();
-                this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
             }
+            this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            e.Cancel = true;
         }
 
         #endregion

@@ -61,6 +61,7 @@ namespace cylaza.Phone.RoosterShooter
 
           //... and navigate manually to the main page
           NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+          e.Cancel = true;
       }
     }
 }

@@ -50,8 +50,9 @@ namespace cylaza.Phone.RoosterShooter
             while (NavigationService.CanGoBack)
             {
                 NavigationService.RemoveBackEntry();
-                NavigationService.Navigate(new Uri("/LevelPage.xaml", UriKind.Relative));
             }
+            NavigationService.Navigate(new Uri("/LevelPage.xaml", UriKind.Relative));
+            e.Cancel = true;
         }
     }
 }

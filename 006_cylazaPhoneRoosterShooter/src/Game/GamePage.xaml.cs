@@ -47,18 +47,18 @@ namespace cylaza.Phone.RoosterShooter
             // drawn into the game's frame.
             App.Game.SilverlightRenderer = new UIElementRenderer(this, App.Game.Viewport.Width, App.Game.Viewport.Height);
 
+            // The handler is attached while this page is shown and detached when it is left, so it
+            // is never attached twice and a page that was left gets no later game over.
+            App.Game.GameOver += GameGameOver;
+
             // A running game was only paused when the page was left, so it resumes; otherwise a
-            // new game starts and the handler is attached.
+            // new game starts.
             if (App.Game.IsRunning)
             {
                 App.Game.Resume();
             }
             else
             {
-                // The handler is attached only for a new game and detached only when the game is
-                // no longer running, so it is never attached twice.
-                App.Game.GameOver += GameGameOver;
-
                 App.Game.Start();
             }
 
@@ -74,10 +74,7 @@ namespace cylaza.Phone.RoosterShooter
             {
                 App.Game.Pause();            
             }
-            else
-            {
-                App.Game.GameOver -= GameGameOver;
-            }
+            App.Game.GameOver -= GameGameOver;
 
             base.OnNavigatedFrom(e);
         }
@@ -104,7 +101,7 @@ namespace cylaza.Phone.RoosterShooter
             if (this._elementRenderer == null)
             {
                 // Created once, on the first layout pass; later passes keep the existing renderer.
-                _elementRenderer = new UIElementRenderer(this, SharedGraphicsDeviceManager.Current.PreferredBackBufferHeight, SharedGraphicsDeviceManager.Current.PreferredBackBufferWidth);
+                _elementRenderer = new UIElementRenderer(this, SharedGraphicsDeviceManager.Current.PreferredBackBufferWidth, SharedGraphicsDeviceManager.Current.PreferredBackBufferHeight);
 
             }
         
@@ -116,6 +113,7 @@ namespace cylaza.Phone.RoosterShooter
             // is still passed on.
             IsGameOver = false;
             NavigationService.Navigate(new Uri("/GameOverPage.xaml?Score=" + App.Game.CurrentMode.Level.CurrentScore, UriKind.Relative));
+            e.Cancel = true;
     }
 
    

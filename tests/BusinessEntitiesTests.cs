@@ -30,6 +30,13 @@ namespace Tests
 
             copy.Scores.RemoveAt(0);
             Assert.Equal(7, copy.Scores.Single().Points);
+
+            var fresh = new ScordCard();
+            fresh.Scores = copy.Scores;
+            Assert.Equal(7, fresh.Scores.Single().Points);
+            card.Scores = copy.Scores;
+            Assert.Equal(7, card.Scores.Single().Points);
+            Assert.Equal("Rooster Shooter", card.GameName);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -140,6 +141,10 @@ namespace Tests
             Assert.Throws<InvalidOperationException>(() => new Score().Points);
             card.Scores.Clear();
             Assert.Equal(0, card.Scores.Count);
+
+            var state = new XDocumentNodeState("<Scores><Score points=\"1\"/><Score points=\"2\"/></Scores>");
+            state[0, "Score"].ReplaceSelf(new XDocumentNodeState("<Score points=\"5\"><Note/></Score>"));
+            Assert.Equal("<Scores><Score points=\"5\"><Note /></Score><Score points=\"2\" /></Scores>", state.OuterXml);
         }
 
         [Fact]
@@ -151,6 +156,18 @@ namespace Tests
             Assert.Equal(2m, new Order { Discount = 2 }.Discount);
             order.Discount = null;
             Assert.Null(order.Discount);
+
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                order.Discount = 2.5m;
+                Assert.Equal(2.5m, order.Discount);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

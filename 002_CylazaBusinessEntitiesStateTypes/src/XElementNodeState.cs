@@ -257,9 +257,9 @@ public class XDocumentNodeState : IGraphNodeState
 	}
 	public void SetElementValue<T>(string elementName, T value) where T : struct
 	{
-		// Convert.ToString here uses the current culture, while the getters parse with the
-		// invariant culture, so decimals may not round-trip on cultures using a comma.
-		SetElementValue(elementName, Convert.ToString(value), required: true);
+		// Written with the invariant culture, as the getters parse it, so decimals round-trip on
+		// cultures using a comma.
+		SetElementValue(elementName, Convert.ToString(value, CultureInfo.InvariantCulture), required: true);
 	}
 	public void SetElementValueNullable<T>(string elementName, T? value) where T : struct
 	{
@@ -270,7 +270,7 @@ public class XDocumentNodeState : IGraphNodeState
 		}
 		else
 		{
-			SetElementValue(elementName, Convert.ToString(value.Value), required: true);
+			SetElementValue(elementName, Convert.ToString(value.Value, CultureInfo.InvariantCulture), required: true);
 		}
 	}
 	public void RemoveAttribute(string name)
@@ -297,15 +297,22 @@ public class XDocumentNodeState : IGraphNodeState
 	}
 	public void WriteXml(XmlWriter writer)
 	{
-		// Writes the whole document root even when this state wraps a nested element; an element
-		// with no document throws here.
-		_currentNode.Document.Root.WriteTo(writer);
+		// Writes the wrapped element, also when it is nested in a larger document.
+		_currentNode.WriteTo(writer);
 	}
 	public void ReadXml(XmlReader reader)
 	{
-		// Rebinds this state to a new element; a Changed handler attached through TrackDirty stays
-		// on the old element.
+		// Rebinds this state to a new element; a Changed handler attached through TrackDirty moves
+		// with it.
+		if (_trackDirty)
+		{
+			_currentNode.Changed -= CurrentNodeChanged;
+		}
 		_currentNode = XDocument.Load(reader).Root;
+		if (_trackDirty)
+		{
+			_currentNode.Changed += CurrentNodeChanged;
+		}
 	}
 	public void Add(IGraphNodeState item)
 	{
@@ -495,8 +502,11 @@ public class XDocumentNodeState : IGraphNodeState
 			throw new ArgumentNullException("item");
 		}
 		XDocumentNodeState xDocumentNodeState = ConvertGraphNode(item);
-		// Detaches the item from whatever parent it has, even if that is not this node; always
-		// returns true, and throws if the element has no parent.
+		// Only a child of this node is removed; any other item gives false.
+		if (xDocumentNodeState._currentNode.Parent != _currentNode)
+		{
+			return false;
+		}
 		xDocumentNodeState._currentNode.Remove();
 		return true;
 	}
@@ -521,9 +531,8 @@ public class XDocumentNodeState : IGraphNodeState
 		}
 		if (item is XDocumentNodeState xDocumentNodeState)
 		{
-			// Replaces this element with the first child node of the given state's element, not
-			// with that element itself.
-			_currentNode.ReplaceWith(xDocumentNodeState._currentNode.FirstNode);
+			// Replaces this element with the given state's element.
+			_currentNode.ReplaceWith(xDocumentNodeState._currentNode);
 			return;
 		}
 		string message = $"The current item could not be replaced with the given item because this is of type '{item.GetType().Name}' and should be ''.";
@@ -541,18 +550,17 @@ public class XDocumentNodeState : IGraphNodeState
 		}
 		if (item is XDocumentNodeState xDocumentNodeState)
 		{
-			// Uses the root of the item's whole document, not the item's own element.
-			XElement root = xDocumentNodeState._currentNode.Document.Root;
+			// Uses the item's own element, not the root of its whole document.
+			XElement itemElement = xDocumentNodeState._currentNode;
 			XElement xElement = _currentNode.Element(childElementName);
 			if (xElement != null)
 			{
-				xElement.ReplaceWith(root);
+				xElement.ReplaceWith(itemElement);
 			}
 			else
 			{
-				// When no child of that name exists, the root is added under the item's own
-				// element rather than under this node.
-				xDocumentNodeState._currentNode.Add(root);
+				// When no child of that name exists, the item's element is added under this node.
+				_currentNode.Add(itemElement);
 			}
 			return;
 		}

@@ -302,17 +302,12 @@ public class XDocumentNodeState : IGraphNodeState
 	}
 	public void ReadXml(XmlReader reader)
 	{
-		// Rebinds this state to a new element; a Changed handler attached through TrackDirty moves
-		// with it.
-		if (_trackDirty)
-		{
-			_currentNode.Changed -= CurrentNodeChanged;
-		}
+		// Rebinds this state to a new element; the TrackDirty setter moves the Changed handler with
+		// it.
+		bool trackDirty = _trackDirty;
+		TrackDirty = false;
 		_currentNode = XDocument.Load(reader).Root;
-		if (_trackDirty)
-		{
-			_currentNode.Changed += CurrentNodeChanged;
-		}
+		TrackDirty = trackDirty;
 	}
 	public void Add(IGraphNodeState item)
 	{

@@ -45,7 +45,7 @@ namespace cylaza.Phone.RoosterShooter
             {
                 // Adds a random-time target only during the Halloween event. The key is unique
                 // within this dictionary, so Add never collides.
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15)); //random target
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15)); //random target
             }
 
             // Each entry starts spawning once the score reaches its second argument: white from 0,

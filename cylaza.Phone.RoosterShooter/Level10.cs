@@ -35,7 +35,7 @@ namespace cylaza.Phone.RoosterShooter
             // below.
             if ((Application.Current as App).IsHalloweenTime)
             {
-                ltManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                ltManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             // Every manager needs a distinct key. Reusing a name such as "police" makes Add throw.

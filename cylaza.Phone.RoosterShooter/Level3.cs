@@ -60,7 +60,7 @@ namespace cylaza.Phone.RoosterShooter
             {
                 // The Halloween entry is added only in that season; every other key is always
                 // present.
-                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             // Score 0 puts the first white rooster on screen from the start.

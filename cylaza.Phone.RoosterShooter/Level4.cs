@@ -61,7 +61,7 @@ namespace cylaza.Phone.RoosterShooter
             {
                 // The Halloween target is present only in that season, so the key set differs by
                 // date.
-                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             // Each score-based entry gives a starting score and a count of targets, here score 0

@@ -34,7 +34,7 @@ namespace cylaza.Phone.RoosterShooter
             // Dictionary.Add throws ArgumentException.
             if ((Application.Current as App).IsHalloweenTime)
             {
-                ltManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                ltManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             // Generic argument sets the spawned type. The numeric arguments are the manager's

@@ -53,7 +53,7 @@ namespace cylaza.Phone.RoosterShooter
             // The Halloween target is added only while the event is active.
             if (((App)Application.Current).IsHalloweenTime)
             {
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             lifeTimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterWhiteHorizontal>(Game, 0, 1));

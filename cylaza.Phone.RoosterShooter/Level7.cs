@@ -59,7 +59,7 @@ namespace cylaza.Phone.RoosterShooter
             // The Halloween target is only added while the app reports the event period.
             if (((App)Application.Current).IsHalloweenTime)
             {
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             lifeTimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterBrownHorizontal>(Game, 0, 2));

@@ -60,7 +60,7 @@ namespace cylaza.Phone.RoosterShooter
             // Checked only when the managers are built, so the seasonal target depends on the date
             // when the level is created.
             if (((App)(App.Current)).IsHalloweenTime)
-                result.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                result.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
 
             // Several random-time managers share the same argument values, so copying a line keeps
             // the same timing. Only the key has to differ.

@@ -71,7 +71,7 @@ namespace cylaza.Phone.RoosterShooter
             Dictionary<string, ILifeTimeManager> lifetimeManagers = new Dictionary<string, ILifeTimeManager>();
             if (((App)Application.Current).IsHalloweenTime)
             {
-                lifetimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(this.Game, 1, 10, 15));
+                lifetimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(this.Game, 1, 10, 15));
             }
 
             // The thief rooster spawns on a random timer and does not depend on the score.

@@ -65,7 +65,7 @@ namespace cylaza.Phone.RoosterShooter
             {
                 // The seasonal target is added only while the Halloween flag is set, so the key is
                 // absent in other seasons.
-                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             // Score-based managers take a starting score and a count, here score 0 and 2 roosters

@@ -54,7 +54,7 @@ namespace cylaza.Phone.RoosterShooter
 
             if (((App)Application.Current).IsHalloweenTime)
             {
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             lifeTimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterWhiteHorizontal>(Game, 0, 2));

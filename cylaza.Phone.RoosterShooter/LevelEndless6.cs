@@ -78,7 +78,7 @@ namespace cylaza.Phone.RoosterShooter
             // exists only then.
             if (((App)Application.Current).IsHalloweenTime)
             {
-                lifetimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(this.Game, 1, 10, 15));
+                lifetimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(this.Game, 1, 10, 15));
             }
 
             lifetimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterBrownHorizontal>(this.Game, 0, 2));

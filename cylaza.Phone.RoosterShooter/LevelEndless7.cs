@@ -65,7 +65,7 @@ namespace cylaza.Phone.RoosterShooter
             // The seasonal target is added only while the app reports Halloween time.
             if (((App)System.Windows.Application.Current).IsHalloweenTime)
             {
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             lifeTimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterBrownHorizontal>(Game, 0, 2));

@@ -51,7 +51,7 @@ namespace cylaza.Phone.RoosterShooter
             var lifeTimeManagers = new Dictionary<String, ILifeTimeManager>();
 
             if (((App)Application.Current).IsHalloweenTime)
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             lifeTimeManagers.Add("thief", new RandomTimeLifeTimeManager<RoosterThiefWhiteVertical>(Game, 1, 120, 140));
             lifeTimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterWhiteHorizontal>(Game, 0, 3));
             lifeTimeManagers.Add("second", new RandomTimeLifeTimeManager<RoosterWhiteVertical>(Game, 1, 10, 20));

@@ -78,7 +78,7 @@ namespace cylaza.Phone.RoosterShooter
             // The event target is added only while IsHalloweenTime is true, so this set has one
             // entry fewer outside the event.
             if(((App)Application.Current).IsHalloweenTime)
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             lifeTimeManagers.Add("thief", new RandomTimeLifeTimeManager<RoosterThiefWhiteVertical>(Game, 1, 120, 140));
             // Four white horizontal targets are active from score 0, the largest opening wave of
             // this level.

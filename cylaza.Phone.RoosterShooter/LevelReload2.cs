@@ -35,7 +35,7 @@ namespace cylaza.Phone.RoosterShooter
             {
                 lifeTimeMgrs.Add(
                  "eventHalloweenTarget",
-                 new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                 new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             lifeTimeMgrs.Add(

@@ -47,7 +47,7 @@ namespace cylaza.Phone.RoosterShooter
             
             if (((App)Application.Current).IsHalloweenTime)
             {
-                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15)); //random target
+                lifeTimeManagers.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15)); //random target
             }
 
             lifeTimeManagers.Add("first", new ScoreBasedLifeTimeManager<RoosterWhiteHorizontal>(Game, 0, 1));

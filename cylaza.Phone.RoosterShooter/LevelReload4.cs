@@ -57,7 +57,7 @@ namespace cylaza.Phone.RoosterShooter
             // Keys must be unique; the seasonal key is present only in Halloween time.
             if (((App)App.Current).IsHalloweenTime)
             {
-                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             results.Add("first", new ScoreBasedLifeTimeManager<RoosterBrownHorizontal>(Game, 0, 1));

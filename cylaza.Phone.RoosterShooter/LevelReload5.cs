@@ -57,7 +57,7 @@ namespace cylaza.Phone.RoosterShooter
 
             if (((App)App.Current).IsHalloweenTime)
             {
-                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<Target1>(Game, 1, 10, 15));
+                results.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
             }
 
             // The thief, the flying pig and the racer use long random-time ranges, such as 50 to

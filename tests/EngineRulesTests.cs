@@ -160,7 +160,7 @@ namespace Tests
                 up.Move();
                 Assert.False(climbing.Active);
 
-                var falling = new Target1 { Game = Game };
+                var falling = new HalloweenTarget { Game = Game };
                 falling.Initialize();
                 var down = new VerticalMovitvator(Game, falling, false);
                 falling.Position = new Vector2(300, 479);

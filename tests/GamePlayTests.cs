@@ -163,8 +163,8 @@ namespace Tests
             using (var phone = PhoneSession.StartGame("BtnGameTimeShoot", "Level1"))
             {
                 bool halloween = ((RoosterShooterApp)System.Windows.Application.Current).IsHalloweenTime;
-                for (int i = 0; i < 32 && !CurrentMode.Level.Objects.OfType<Target1>().Any(); i++) phone.Run("wait 0.5");
-                var pumpkins = CurrentMode.Level.Objects.OfType<Target1>().ToList();
+                for (int i = 0; i < 32 && !CurrentMode.Level.Objects.OfType<HalloweenTarget>().Any(); i++) phone.Run("wait 0.5");
+                var pumpkins = CurrentMode.Level.Objects.OfType<HalloweenTarget>().ToList();
                 Assert.Equal(halloween ? 1 : 0, pumpkins.Count);
                 if (halloween)
                 {

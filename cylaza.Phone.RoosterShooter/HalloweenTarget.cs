@@ -7,16 +7,16 @@ namespace cylaza.Phone.RoosterShooter
     /// <summary>
     /// Vertical target worth 1 point with one hit point, used as the Halloween event target.
     /// </summary>
-    public class Target1 : Target
+    public class HalloweenTarget : Target
     {
-        public Target1(Game game)
+        public HalloweenTarget(Game game)
             : base(game)
         {
             Health = 1;
             ScoreValue = 1;
         }
 
-        public Target1()
+        public HalloweenTarget()
         {
             Health = 1;
             ScoreValue = 1;

@@ -175,7 +175,7 @@ namespace Cylaza.Phone.GameEngine
 
         #endregion
 
-        #region Overriden?Members
+        #region Overriden Members
 
         /// <summary>
         /// Reset so the animation restarts from its first frame; throws if the required values were
@@ -218,7 +218,7 @@ namespace Cylaza.Phone.GameEngine
         {
             if (Active)
             {
-                Game.GamePad.Draw((Microsoft.Xna.Framework.Graphics.Texture2D)_texture, _scaledFrameSize, _currentFrame, _color);
+                Game.SpriteBatch.Draw(_texture, _scaledFrameSize, _currentFrame, _color);
             }
         }
 

@@ -110,14 +110,14 @@ namespace Cylaza.Phone.GameEngine
       }
 
       // Turn on destory-animation.
-      var animation_ = DestroyAnimation;
-      if (animation_ != null)
+      var destroyAnimation = DestroyAnimation;
+      if (destroyAnimation != null)
       {
-        animation_.Active = true;
+        destroyAnimation.Active = true;
 
         // The size switches to the destroy animation's unscaled size.
-        this.Height = animation_.Height;
-        this.Width = animation_.Width;
+        this.Height = destroyAnimation.Height;
+        this.Width = destroyAnimation.Width;
       }
 
       // Halve the speed while the destroy-animation plays.
@@ -168,9 +168,9 @@ namespace Cylaza.Phone.GameEngine
         {
           // A destroyed object stays active only while some animation, usually the destroy
           // animation, is still active.
-          this.Active = (from animation_ in this.Animations.Values
-                         where animation_.Active
-                         select animation_).Any();
+          this.Active = (from anyAnimation in this.Animations.Values
+                         where anyAnimation.Active
+                         select anyAnimation).Any();
           _failed = false;
         }
         else
@@ -210,8 +210,7 @@ namespace Cylaza.Phone.GameEngine
 
     public override GameComponent Clone()
     {
-      GameComponent copy = new DestroyableObject(this);
-      return copy;
+      return new DestroyableObject(this);
     }
   }
 }

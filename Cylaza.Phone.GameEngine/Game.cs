@@ -22,10 +22,10 @@ namespace Cylaza.Phone.GameEngine
   public abstract class Game : IDisposable
   {
     private Mode _mode = null;
-    private SpriteBatch _gamePad = null;
+    private SpriteBatch _spriteBatch = null;
     private GameTimer _gameTimer = null;
     private ContentManager _contentManager = null;
-    private DispatcherTimer _elapsedTime = null;
+    private DispatcherTimer _elapsedTimeTimer = null;
     private Dictionary<string, object> _launchArguments = new Dictionary<string, object>();
     /// <summary>
     /// The seed is only the current millisecond (0 to 999), so games started in the same
@@ -65,11 +65,11 @@ namespace Cylaza.Phone.GameEngine
       }
     }
 
-    public SpriteBatch GamePad
+    public SpriteBatch SpriteBatch
     {
       get
       {
-        return _gamePad;
+        return _spriteBatch;
       }
     }
 
@@ -193,19 +193,19 @@ namespace Cylaza.Phone.GameEngine
     {
       SharedGraphicsDeviceManager.Current.GraphicsDevice.Clear(Color.Black);
 
-      _gamePad.Begin();
+      _spriteBatch.Begin();
 
       // The Silverlight overlay is drawn first, so the level and mode draw on top of it.
       if (this.SilverlightRenderer != null)
       {
         this.SilverlightRenderer.Render();
-        _gamePad.Draw(this.SilverlightRenderer.Texture, Vector2.Zero, Color.White);
+        _spriteBatch.Draw(this.SilverlightRenderer.Texture, Vector2.Zero, Color.White);
       }
 
       _mode.Level.Draw((int)e.TotalTime.TotalMilliseconds);
       _mode.Draw((int)e.TotalTime.TotalMilliseconds);
 
-      _gamePad.End();
+      _spriteBatch.End();
     }
 
     #endregion Events
@@ -215,23 +215,23 @@ namespace Cylaza.Phone.GameEngine
     #region Game Methods
 
     /// <summary>
-    /// Sharing mode must be on before Initialze, because Initialze creates the SpriteBatch on the
+    /// Sharing mode must be on before Initialize, because Initialize creates the SpriteBatch on the
     /// shared device.
     /// </summary>
     public void Start()
     {
       GraphicsDeviceExtensions.SetSharingMode(SharedGraphicsDeviceManager.Current.GraphicsDevice, true);
 
-      // Initialze releases the earlier ones and builds new timers, a new accelerometer and a new
+      // Initialize releases the earlier ones and builds new timers, a new accelerometer and a new
       // Mode, so each Start begins from a fresh mode.
-      Initialze();
+      Initialize();
 
       this.ElapsedTime = 0;
       this.IsRunning = true;
 
       this.Accelerometer.Start();
 
-      _elapsedTime.Start();
+      _elapsedTimeTimer.Start();
       _gameTimer.Start();
 
       TouchPanel.EnabledGestures = GestureType.Tap;
@@ -250,7 +250,7 @@ namespace Cylaza.Phone.GameEngine
       if (_gameTimer != null)
       {
         _gameTimer.Stop();
-        _elapsedTime.Stop();
+        _elapsedTimeTimer.Stop();
       }
 
       if (this.Accelerometer != null)
@@ -274,7 +274,7 @@ namespace Cylaza.Phone.GameEngine
     {
       this.Accelerometer.Stop();
 
-      _elapsedTime.Stop();
+      _elapsedTimeTimer.Stop();
       _gameTimer.Stop();
 
       TouchPanel.EnabledGestures = GestureType.None;
@@ -291,12 +291,12 @@ namespace Cylaza.Phone.GameEngine
       this.Accelerometer.Start();
 
       _gameTimer.Start();
-      _elapsedTime.Start();
+      _elapsedTimeTimer.Start();
 
       TouchPanel.EnabledGestures = GestureType.Tap;
     }
 
-    public void Initialze()
+    public void Initialize()
     {
       // What an earlier start made is released before it is replaced.
       this.Dispose();
@@ -322,15 +322,15 @@ namespace Cylaza.Phone.GameEngine
 
       // Asset names are relative to the "Content" root folder.
       _contentManager = new ContentManager(appServiceProvider, "Content");
-      _gamePad = new SpriteBatch(SharedGraphicsDeviceManager.Current.GraphicsDevice);
+      _spriteBatch = new SpriteBatch(SharedGraphicsDeviceManager.Current.GraphicsDevice);
 
       _mode = this.CreateMode();
       _mode.Initialize();
 
       // Timespan based ticker for updating the elapsed time of the game
-      _elapsedTime = new DispatcherTimer();
-      _elapsedTime.Tick += ElapsedTimeTick;
-      _elapsedTime.Interval = new TimeSpan(0, 0, 1);
+      _elapsedTimeTimer = new DispatcherTimer();
+      _elapsedTimeTimer.Tick += ElapsedTimeTick;
+      _elapsedTimeTimer.Interval = new TimeSpan(0, 0, 1);
 
       // Game timer running @ 30 FPS
       _gameTimer = new GameTimer();
@@ -358,10 +358,10 @@ namespace Cylaza.Phone.GameEngine
         this.Accelerometer = null;
       }
 
-      if (_gamePad != null)
+      if (_spriteBatch != null)
       {
-        _gamePad.Dispose();
-        _gamePad = null;
+        _spriteBatch.Dispose();
+        _spriteBatch = null;
       }
 
       if (_contentManager != null)
@@ -382,9 +382,7 @@ namespace Cylaza.Phone.GameEngine
     public Vector2 GetCenterPosition()
     {
       Rectangle gameBounds = this.Viewport.TitleSafeArea;
-      Vector2 center = new Vector2(gameBounds.X + (gameBounds.Width / 2), gameBounds.Y + (gameBounds.Height / 2));
-      
-      return center;
+      return new Vector2(gameBounds.X + (gameBounds.Width / 2), gameBounds.Y + (gameBounds.Height / 2));
     }
 
     #endregion Methods

@@ -68,7 +68,7 @@ namespace Cylaza.Phone.GameEngine
         // An active texture replaces the text entirely. Blinking applies only to text.
         if (this.Texture2D != null && this.Texture2D.Active)
         {
-          this.Game.GamePad.Draw(this.Texture2D, this.Position, this.Color);
+          this.Game.SpriteBatch.Draw(this.Texture2D, this.Position, this.Color);
         }
         else
         {
@@ -88,7 +88,7 @@ namespace Cylaza.Phone.GameEngine
             // AppendFormat throws if Text is null or refers to a placeholder that DynamicText does
             // not have; a plain text needs no DynamicText.
             text.AppendFormat(this.Text, this.DynamicText ?? new string[0]);
-            this.Game.GamePad.DrawString(this.Font, text.ToString(), this.Position, this.Color);
+            this.Game.SpriteBatch.DrawString(this.Font, text.ToString(), this.Position, this.Color);
           }
         }
       }
@@ -96,8 +96,7 @@ namespace Cylaza.Phone.GameEngine
 
     public override GameComponent Clone()
     {
-      GameComponent copy = new GameInfo(this);
-      return copy;
+      return new GameInfo(this);
     }
   }
 }

@@ -48,9 +48,9 @@ namespace Cylaza.Phone.GameEngine
     /// </summary>
     private void ReactivateObjects(IEnumerable<VisualObject> deactivatedObjects)
     {
-      foreach (VisualObject asteroid in deactivatedObjects)
+      foreach (VisualObject deactivatedObject in deactivatedObjects)
       {
-        asteroid.Initialize();
+        deactivatedObject.Initialize();
       }
     }
 
@@ -75,11 +75,11 @@ namespace Cylaza.Phone.GameEngine
 
     protected virtual T CreateInstance()
     {
-      T t = new T();
-      t.Game = this.Game;
-      t.Initialize();
+      T instance = new T();
+      instance.Game = this.Game;
+      instance.Initialize();
 
-      return t;
+      return instance;
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ namespace Cylaza.Phone.GameEngine
       if (this.Active)
       {
         // Draw must run between the Begin and End of the game's SpriteBatch.
-        this.Game.GamePad.Draw(_texture, this.Position, this.Color);
+        this.Game.SpriteBatch.Draw(_texture, this.Position, this.Color);
       }
     }
 

@@ -23,9 +23,7 @@ namespace Cylaza.Phone.GameEngine
         {
             if (Active)
             {
-                var targetPosition = Target.Position;
-                var uperBound = Game.Viewport.TitleSafeArea;
-                var newPosition = targetPosition;
+                var newPosition = Target.Position;
                 newPosition.Y += Speed;
                 Target.Position = newPosition;
 

@@ -360,8 +360,7 @@ namespace Cylaza.Phone.GameEngine
 
     public override GameComponent Clone()
     {
-      GameComponent copy = new VisualObject(this);
-      return copy;
+      return new VisualObject(this);
     }
     #endregion Overrides
   }

@@ -20,9 +20,9 @@ namespace Tests
         /// <summary>What the component draws in one frame of its own.</summary>
         private static string[] DrawnBy(GameComponent component, int gameTime)
         {
-            Game.GamePad.Begin();
+            Game.SpriteBatch.Begin();
             component.Draw(gameTime);
-            Game.GamePad.End();
+            Game.SpriteBatch.End();
             return SpriteBatch.LastFrame.ToArray();
         }
 

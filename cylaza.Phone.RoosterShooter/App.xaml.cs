@@ -66,12 +66,9 @@ namespace cylaza.Phone.RoosterShooter
         {
             get
             {
-                var halloweenStartDate = EventHalloweenTargetStartDate;
-                var halloweenEndDate = EventHalloweenTargetEndDate;
-
                 DateTime testdate = DateTime.Now;
-                DateTime terminBis = halloweenEndDate;
-                DateTime terminVon = halloweenStartDate;
+                DateTime terminBis = EventHalloweenTargetEndDate;
+                DateTime terminVon = EventHalloweenTargetStartDate;
 
                 // This branch runs only for a window that crosses New Year, where the end date is
                 // earlier than the start date. With the current dates it never runs. For such a
@@ -318,7 +315,7 @@ namespace cylaza.Phone.RoosterShooter
         /// </summary>
         public static void CheckBackgroundMusic()
         {
-            if (((App)(App.Current))._checkBackgroundMusic)
+            if (((App)App.Current)._checkBackgroundMusic)
             {
                 AppSettings appSettings = new AppSettings();
                 if (appSettings.CheckBoxBackgroundSound)
@@ -343,7 +340,7 @@ namespace cylaza.Phone.RoosterShooter
                         }
                     }
                 }
-                ((App)(App.Current))._checkBackgroundMusic = false;
+                ((App)App.Current)._checkBackgroundMusic = false;
             }
         }
     }

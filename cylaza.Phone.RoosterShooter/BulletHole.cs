@@ -21,7 +21,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             Dictionary<string, Texture2D> ret = new Dictionary<string,Texture2D>(1);
 // Next(1,5) returns 1 to 4, one of the four shoot_glas textures.
-ret.Add("_ActiveTexture", new Texture2D(Game, Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(string.Format("shoot_glas{0}", Game.Randomizer.Next(1,5)))));
+ret.Add(ActiveTextureName, new Texture2D(Game, Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(string.Format("shoot_glas{0}", Game.Randomizer.Next(1,5)))));
             return ret;
         }
 

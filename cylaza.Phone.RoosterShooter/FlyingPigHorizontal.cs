@@ -40,7 +40,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(this.Game)
             {
-                Texture = (Cylaza.Phone.GameEngine.Texture2D)this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("flying_pig_lr"),
+                Texture = this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("flying_pig_lr"),
                 FrameCount = 20,
                 Height = 91, 
                 FrameTime = 40, 
@@ -51,7 +51,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(this.Game)
             {
-                Texture = (Cylaza.Phone.GameEngine.Texture2D)this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("flying_pig_rl"),
+                Texture = this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("flying_pig_rl"),
                 FrameCount = 20,
                 Height = 91, 
                 FrameTime = 40, 

@@ -40,20 +40,20 @@ namespace cylaza.Phone.RoosterShooter
     {
       get
       {
-        Rectangle myrectangle = new Rectangle();
+        Rectangle bounds = new Rectangle();
 
         // Set the X and Y coordinates of the rectangle to the safe area
         // of the Viewport without moving the rectangle lower on a high-DPI
         // device.
-        myrectangle.X = Viewport.TitleSafeArea.X;
-        myrectangle.Y = Viewport.TitleSafeArea.Y;
+        bounds.X = Viewport.TitleSafeArea.X;
+        bounds.Y = Viewport.TitleSafeArea.Y;
 
         // Set the width and height of the rectangle in device agnostic 
         // pixels to make it easier to position on the Viewport.
-        myrectangle.Width = Viewport.TitleSafeArea.Width;
-        myrectangle.Height = Viewport.TitleSafeArea.Height - 50;
+        bounds.Width = Viewport.TitleSafeArea.Width;
+        bounds.Height = Viewport.TitleSafeArea.Height - 50;
 
-        return myrectangle;
+        return bounds;
       }
     }
 

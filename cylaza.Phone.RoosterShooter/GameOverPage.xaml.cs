@@ -42,7 +42,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             if (!_isScoreAlreadySaved)
             {
-                var scorecard = IsolatedStorageManager.ReadScordCard("Rooster Shooter");
+                var scorecard = IsolatedStorageManager.ReadScordCard(App.GameName);
                 var score = scorecard.Scores.CreateItem();
                 score.Date = DateTime.Now;
                 score.Mode = mode;

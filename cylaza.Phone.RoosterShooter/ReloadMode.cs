@@ -102,19 +102,14 @@ namespace cylaza.Phone.RoosterShooter
 
         protected override Dictionary<string, GameInfo> CreateGameInfos()
         {
-            Dictionary<string, GameInfo> results = new Dictionary<string, GameInfo>();
-            // The base dictionary replaces the empty one, so the reload entries are added beside
-            // the base entries such as "time".
-            results = base.CreateGameInfos();
+            // The reload entries are added beside the base entries such as "time".
+            Dictionary<string, GameInfo> results = base.CreateGameInfos();
             // Bullet icons start at 395 pixels from the left of the play area.
             int xposition = Game.GamePadBounds.Left + 395;
 
 
             SpriteFont gameFont = Game.ContentManager.Load<SpriteFont>("gameFontReload");
-            Cylaza.Phone.GameEngine.Texture2D texture = (Cylaza.Phone.GameEngine.Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("bullet_middle");
-            GameInfo info;
-
-
+            Cylaza.Phone.GameEngine.Texture2D texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("bullet_middle");
             GameInfo gameInfoReload = new GameInfo(Game)
             {
                 Font = gameFont,
@@ -125,8 +120,7 @@ namespace cylaza.Phone.RoosterShooter
                 Color = Microsoft.Xna.Framework.Color.Red,
                 Active = false
             };
-            info = gameInfoReload;
-            results.Add("reload", info);
+            results.Add("reload", gameInfoReload);
 
 
 
@@ -144,12 +138,9 @@ namespace cylaza.Phone.RoosterShooter
                      Position = new Vector2(xposition, Game.GamePadBounds.Height + 10)
                  };
 
-                info = gameInfo;
-
-
                 // Icon keys run ammunition_0 to ammunition_4 and must match the names looked up by
                 // UpdateAmmunition and RefillAmmunition.
-                results.Add(String.Format("ammunition_{0}", i), info);
+                results.Add(String.Format("ammunition_{0}", i), gameInfo);
             }
             return results;
         }
@@ -159,7 +150,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             base.Update(gameTime);
             // The shown time counts down: EndTime minus elapsed time.
-            GameInfos["time"].DynamicText[0] = (App.Game.CurrentMode.EndTime - Game.ElapsedTime).ToString(); ;
+            GameInfos["time"].DynamicText[0] = (App.Game.CurrentMode.EndTime - Game.ElapsedTime).ToString();
             // UpdateAmmunition decrements the count on a tap, so the empty sound below plays only
             // once the count has gone below zero.
             UpdateAmmunition(PLAYER_AMMUNITION);
@@ -232,9 +223,9 @@ namespace cylaza.Phone.RoosterShooter
             // updates below.
             if (e.ShakeType == ShakeType.Z)
             {
-                if (RoosterShooterPlayer.Ammunition < 5)
+                if (RoosterShooterPlayer.Ammunition < PLAYER_AMMUNITION)
                 {
-                    RoosterShooterPlayer.Ammunition = 5;
+                    RoosterShooterPlayer.Ammunition = PLAYER_AMMUNITION;
 
                     soundEffectReload.Play();
                 }

@@ -38,7 +38,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(this.Game)
             {
-                Texture = (Cylaza.Phone.GameEngine.Texture2D)this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_brown_lr"),
+                Texture = this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_brown_lr"),
                 FrameCount = 14,
                 Height = 195, 
                 FrameTime = 30, 
@@ -49,7 +49,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(this.Game)
             {
-                Texture = (Cylaza.Phone.GameEngine.Texture2D)this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_brown_rl"),
+                Texture = this.Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_brown_rl"),
                 FrameCount = 14,
                 Height = 195, 
                 FrameTime = 30, 

@@ -119,7 +119,7 @@ namespace cylaza.Phone.RoosterShooter
             // The vibration lasts 1000 ms.
             VibrateController.Default.Start(TimeSpan.FromMilliseconds(1000));
 
-            ((Player)Game.CurrentMode.Player).Health -= 1;
+            Game.CurrentMode.Player.Health -= 1;
         }
     }
 }

@@ -44,7 +44,7 @@ namespace cylaza.Phone.RoosterShooter
         protected override Dictionary<string, Animation2D> CreateAnimations()
         {
            // FrameTime is shared by both facing animations, so they stay in step.
-           var timeStandZeroIsLeftOrUp = 30;
+           var frameTime = 30;
 
             Dictionary<string, Animation2D> animations =  base.CreateAnimations();
 
@@ -53,7 +53,7 @@ namespace cylaza.Phone.RoosterShooter
                 Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_rl"),
                 FrameCount = 15,
                 Height = 152,
-                FrameTime = timeStandZeroIsLeftOrUp,
+                FrameTime = frameTime,
                 Width = 136,
                 Active = false
             };
@@ -67,7 +67,7 @@ namespace cylaza.Phone.RoosterShooter
                 Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_lr"),
                 FrameCount = 15,
                 Height = 152,
-                FrameTime = timeStandZeroIsLeftOrUp,
+                FrameTime = frameTime,
                 Width = 136,
                 Active = false
             };

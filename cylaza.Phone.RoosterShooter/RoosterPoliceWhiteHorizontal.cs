@@ -36,7 +36,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(Game)
             {
-                Texture = (Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_lr"),
+                Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_lr"),
                 FrameCount = 14,
                 Height = 158,
                 FrameTime = 30,
@@ -49,7 +49,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(Game)
             {
-                Texture = (Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_rl"),
+                Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_rl"),
                 FrameCount = 14,
                 Height = 158,
                 FrameTime = 30,

@@ -36,7 +36,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(Game)
             {
-                Texture = (Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_ud"),
+                Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_ud"),
                 FrameCount = 14,
                 Height = 216,
                 FrameTime = 30,
@@ -49,7 +49,7 @@ namespace cylaza.Phone.RoosterShooter
 
             animation = new Animation2D(Game)
             {
-                Texture = (Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_ud"),
+                Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_police_white_ud"),
                 FrameCount = 14,
                 Height = 216,
                 FrameTime = 30,

@@ -75,7 +75,7 @@ namespace cylaza.Phone.RoosterShooter
             base.GameInfos["time"].DynamicText[0] = base.Game.ElapsedTime.ToString();
             base.GameInfos["score"].DynamicText[0] = base.Game.CurrentMode.Level.CurrentScore.ToString();
 
-            CeckPlayerLife();
+            CheckPlayerLife();
         }
 
 
@@ -84,7 +84,7 @@ namespace cylaza.Phone.RoosterShooter
         /// Icons below the current health are shown and the rest hidden; for example, with health 3
         /// icons 0 to 2 show and 3 and 4 hide. Keys that were never created are skipped.
         /// </summary>
-        private void CeckPlayerLife()
+        private void CheckPlayerLife()
         {
             // The <= also reaches index Health, but the second loop starts at that same index and
             // hides it again.

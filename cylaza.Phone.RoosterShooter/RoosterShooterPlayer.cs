@@ -40,7 +40,7 @@ namespace cylaza.Phone.RoosterShooter
                             };
             return new Dictionary<string, Animation2D>(1)
                        {
-                           {"_ActiveAnimation", animation}
+                           {ActiveAnimationName, animation}
                        };
         }
 
@@ -50,8 +50,7 @@ namespace cylaza.Phone.RoosterShooter
             // from screen centre.
             Position = Game.GetCenterPosition();
 
-            var motivator = new AccelerationMotivator(Game, this) { };
-            return motivator;
+            return new AccelerationMotivator(Game, this);
         }
 
         protected override Rectangle GetShape()
@@ -92,7 +91,7 @@ namespace cylaza.Phone.RoosterShooter
                 {
                     // No miss sound in Reload mode with no ammo left. Presumably another sound
                     // covers that case.
-                    if ((App.Game.Mode == GameMode.Reload && Ammunition <= 0) == false)
+                    if (!(App.Game.Mode == GameMode.Reload && Ammunition <= 0))
                     {
                         soundEffectFailed.Play(); 
                     }

@@ -29,11 +29,11 @@ namespace cylaza.Phone.RoosterShooter
         {
             Dictionary<string, Animation2D> result = base.CreateAnimations();
 
-            Animation2D a = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("thief_white_ud"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false };
-            result.Add(Target.LeftOrUp, a);
+            Animation2D animation = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("thief_white_ud"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false };
+            result.Add(Target.LeftOrUp, animation);
 
-            a = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("thief_white_ud"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false  };
-            result.Add(Target.RightOrDown, a);
+            animation = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("thief_white_ud"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false  };
+            result.Add(Target.RightOrDown, animation);
 
             return result;
         }
@@ -42,8 +42,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             // X is kept one scaled width inside each side of the play area, and Y starts half a
             // sprite below the bottom, so the thief rises into view.
-            Vector2 temp = new Vector2() { X = (int)Game.Randomizer.Next((int)Game.GamePadBounds.Left + ScaledWidth, (int)Game.GamePadBounds.Right - ScaledWidth), Y = (int)Game.GamePadBounds.Bottom - ScaledHeight / 2 };
-            return temp;
+            return new Vector2() { X = Game.Randomizer.Next(Game.GamePadBounds.Left + ScaledWidth, Game.GamePadBounds.Right - ScaledWidth), Y = Game.GamePadBounds.Bottom - ScaledHeight / 2 };
         }
 
         protected override Motivator CreateMotivator()

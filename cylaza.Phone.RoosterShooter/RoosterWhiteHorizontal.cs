@@ -26,32 +26,32 @@ namespace cylaza.Phone.RoosterShooter
         {
             Dictionary<string, Animation2D> result = base.CreateAnimations();
 
-            Animation2D a = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_lr"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false };
-            result.Add(Target.LeftOrUp, a);
+            Animation2D animation = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_lr"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false };
+            result.Add(Target.LeftOrUp, animation);
 
-            a = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_rl"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false  };
-            result.Add(Target.RightOrDown, a);
+            animation = new Animation2D(base.Game) { Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_rl"), FrameCount = 14, Height = 216, FrameTime = 30, Width = 146, Active = false  };
+            result.Add(Target.RightOrDown, animation);
 
             return result;
         }
 
         protected override Vector2 GetStartPositionHorizontal()
         {
-            Vector2 temp;
+            Vector2 position;
 
             if (RandomStartPosition == StartRightOrAbove)
             {
                 // Starting from the right, it begins at the right edge; from the left it begins
                 // one scaled width outside the left edge. Y keeps the whole sprite inside the play
                 // area.
-                temp = new Vector2() { X = Game.GamePadBounds.Right, Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight) };
+                position = new Vector2() { X = Game.GamePadBounds.Right, Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight) };
             }
             else
             {
-                temp = new Vector2() { X = Game.GamePadBounds.Left - ScaledWidth, Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight) };
+                position = new Vector2() { X = Game.GamePadBounds.Left - ScaledWidth, Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight) };
             }
 
-            return temp;
+            return position;
         }
 
         protected override Motivator CreateMotivator()

@@ -76,32 +76,29 @@ namespace cylaza.Phone.RoosterShooter
         {
             Dictionary<string, Animation2D> results = base.CreateAnimations();
 
-            Animation2D animation;
-            Animation2D animation2D = new Animation2D(Game);
-            animation2D.Texture = (Cylaza.Phone.GameEngine.Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_sideL");
+            Animation2D leftAnimation = new Animation2D(Game);
+            leftAnimation.Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_sideL");
             // The 27 frames at 100 each last 2700 in total, and the animation does not loop.
-            animation2D.FrameCount = 27;
-            animation2D.Height = 125;
-            animation2D.FrameTime = 100;
-            animation2D.Width = 75;
-            animation2D.Active = false;
-            animation2D.Looping = false;
-            animation = animation2D;
+            leftAnimation.FrameCount = 27;
+            leftAnimation.Height = 125;
+            leftAnimation.FrameTime = 100;
+            leftAnimation.Width = 75;
+            leftAnimation.Active = false;
+            leftAnimation.Looping = false;
             // The left and right keys are added to the base dictionary, so the base must not
             // already hold them.
-            results.Add(LeftOrUp, animation);
+            results.Add(LeftOrUp, leftAnimation);
 
 
-            Animation2D animation2D1 = new Animation2D(Game);
-            animation2D1.Texture = (Cylaza.Phone.GameEngine.Texture2D)Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_sideR");
-            animation2D1.FrameCount = 27;
-            animation2D1.Height = 125;
-            animation2D1.FrameTime = 100;
-            animation2D1.Width = 75;
-            animation2D1.Active = false;
-            animation2D1.Looping = false;
-            animation = animation2D1;
-            results.Add(RightOrDown, animation);
+            Animation2D rightAnimation = new Animation2D(Game);
+            rightAnimation.Texture = Game.ContentManager.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("rooster_white_sideR");
+            rightAnimation.FrameCount = 27;
+            rightAnimation.Height = 125;
+            rightAnimation.FrameTime = 100;
+            rightAnimation.Width = 75;
+            rightAnimation.Active = false;
+            rightAnimation.Looping = false;
+            results.Add(RightOrDown, rightAnimation);
 
 
 

@@ -34,25 +34,25 @@ namespace cylaza.Phone.RoosterShooter
 
         /// <summary>
         /// Fills the five fixed rows of this list with the scores stored for the given mode name,
-        /// as read from the score card saved under "Rooster Shooter".
+        /// as read from the score card saved under the game's name.
         /// </summary>
         public void Bind(string mode)
         {
             List<TextBlock> txtBlkDate = new List<TextBlock>() { TxtBlkDate1, TxtBlkDate2, TxtBlkDate3, TxtBlkDate4, TxtBlkDate5 };
             List<TextBlock> txtBlkScore = new List<TextBlock>() { TxtBlkScore1, TxtBlkScore2, TxtBlkScore3, TxtBlkScore4, TxtBlkScore5 };
 
-            ScordCard Card = IsolatedStorageManager.ReadScordCard("Rooster Shooter");
+            ScordCard card = IsolatedStorageManager.ReadScordCard(App.GameName);
             // The false argument picks the ordering that GetOrderedScores applies; row 1 shows the
             // first score it returns.
-            List<Score> orderedListTime = Card.GetOrderedScores(mode, false).ToList<Score>();
-            if (orderedListTime.Count() > 0)
+            List<Score> orderedScores = card.GetOrderedScores(mode, false).ToList<Score>();
+            if (orderedScores.Count() > 0)
             {
                 // Stops at whichever runs out first, so a mode with three scores fills rows 1 to 3
                 // and never indexes past the five text blocks.
-                for (int i = 0; (i < orderedListTime.Count) && (i < txtBlkDate.Count); i++)
+                for (int i = 0; (i < orderedScores.Count) && (i < txtBlkDate.Count); i++)
                 {
-                    txtBlkDate[i].Text = orderedListTime[i].Date.ToString("g");
-                    txtBlkScore[i].Text = orderedListTime[i].Points.ToString();
+                    txtBlkDate[i].Text = orderedScores[i].Date.ToString("g");
+                    txtBlkScore[i].Text = orderedScores[i].Points.ToString();
                 }
             }
             else

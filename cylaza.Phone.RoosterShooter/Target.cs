@@ -49,7 +49,6 @@ namespace cylaza.Phone.RoosterShooter
 
         protected override Dictionary<string, SoundEffect> CreateSoundEffects()
         {
-            AppSettings setting = new AppSettings();
             Dictionary<string, SoundEffect> result = new Dictionary<string, SoundEffect>();
             // Sounds are loaded muted or unmuted according to IsMute at creation time, so a later
             // change to the mute setting does not reach this target.

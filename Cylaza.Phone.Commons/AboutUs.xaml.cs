@@ -190,7 +190,7 @@ namespace Cylaza.Phone.Commons
 
             mailTask.To = "support@company.example";
             // The app's assembly full name identifies the app and its version in support mail.
-            mailTask.Subject = (Application.Current).GetType().Assembly.FullName;
+            mailTask.Subject = Application.Current.GetType().Assembly.FullName;
 
             try
             {

@@ -26,7 +26,7 @@ namespace Cylaza.Phone.Commons
 
             mailTask.To = "support@company.example";
             // The subject carries the app's assembly full name, as on the about page.
-            mailTask.Subject = (Application.Current).GetType().Assembly.FullName;
+            mailTask.Subject = Application.Current.GetType().Assembly.FullName;
             mailTask.Body = GetExceptionMailBody(exeption);
             
             try

@@ -554,9 +554,9 @@ namespace Cylaza.BusinessEntities.Base
         /// </summary>
         protected void ValidateValue<T>(string xpath, string messageId, RuleMessageCollection brokenRules, RuleMessageCollection passedRules)
         {
-            bool isReverted = GraphNode.CheckIsConvertible<T>(xpath, this.NodeState);
+            bool isConvertible = GraphNode.CheckIsConvertible<T>(xpath, this.NodeState);
             
-            if (isReverted)
+            if (isConvertible)
             {
                 passedRules.AddMessage(messageId, messageId + ".NotValid", RuleType.DomainViolation);
             }
@@ -578,7 +578,7 @@ namespace Cylaza.BusinessEntities.Base
         {
             string value = nodeState.GetElementValue(xpath, false); // get value of the current element
 
-            bool isRevertable;
+            bool isConvertible;
             Type type = typeof(T);
 
             // An empty or missing value converts only for a Nullable<> type; for a plain value
@@ -587,74 +587,74 @@ namespace Cylaza.BusinessEntities.Base
             {
                 if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Nullable<>))
                 {
-                    isRevertable = true;
+                    isConvertible = true;
                 }
                 else
                 {
-                    isRevertable = false;
+                    isConvertible = false;
                 }
             }
 
             else if (type == typeof(bool) || type == typeof(bool?))
             {
                 bool interim;
-                isRevertable = Boolean.TryParse(value, out interim);
+                isConvertible = Boolean.TryParse(value, out interim);
             }
             else if (type == typeof(byte) || type == typeof(byte?))
             {
                 byte interim;
-                isRevertable = Byte.TryParse(value, out interim);
+                isConvertible = Byte.TryParse(value, out interim);
             }
             else if (type == typeof(char) || type == typeof(char?))
             {
                 char interim;
-                isRevertable = Char.TryParse(value, out interim);
+                isConvertible = Char.TryParse(value, out interim);
             }
             else if (type == typeof(DateTime) || type == typeof(DateTime?))
             {
                 DateTime interim;
-                isRevertable = DateTime.TryParse(value, out interim);
+                isConvertible = DateTime.TryParse(value, out interim);
             }
             else if (type == typeof(decimal) || type == typeof(decimal?))
             {
                 decimal interim;
-                isRevertable = decimal.TryParse(value, out interim);
+                isConvertible = decimal.TryParse(value, out interim);
             }
             else if (type == typeof(double) || type == typeof(double?))
             {
                 double interim;
-                isRevertable = double.TryParse(value, out interim);
+                isConvertible = double.TryParse(value, out interim);
             }
             else if (type == typeof(short) || type == typeof(short?))
             {
                 short interim;
-                isRevertable = Int16.TryParse(value, out interim);
+                isConvertible = Int16.TryParse(value, out interim);
             }
             else if (type == typeof(int) || type == typeof(int?))
             {
                 int interim;
-                isRevertable = Int32.TryParse(value, out interim);
+                isConvertible = Int32.TryParse(value, out interim);
             }
             else if (type == typeof(long) || type == typeof(long?))
             {
                 long interim;
-                isRevertable = long.TryParse(value, out interim);
+                isConvertible = long.TryParse(value, out interim);
             }
             else if (type == typeof(float) || type == typeof(float?))
             {
                 float interim;
-                isRevertable = float.TryParse(value, out interim);
+                isConvertible = float.TryParse(value, out interim);
             }
             else if (type == typeof(System.Guid) || type == typeof(System.Guid?))
             {
-                isRevertable = true;
+                isConvertible = true;
                 try
                 {
                     new System.Guid(value);
                 }
                 catch (FormatException)
                 {
-                    isRevertable = false; ;
+                    isConvertible = false;
                 }
             }
             else
@@ -663,7 +663,7 @@ namespace Cylaza.BusinessEntities.Base
                 throw new NotSupportedException(String.Format("The given type '{0}' is not supported.", type.Name));
             }
 
-            return isRevertable;
+            return isConvertible;
         }
 
 

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 1-5 and 11-16: the app's pages, launched in the stand-in host and driven by its commands.</summary>
+    /// <summary>The app's pages, launched in the stand-in host and driven by its commands.</summary>
     public class AppPagesTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Job 24: XML-backed entities, through the score card's own generated classes.</summary>
+    /// <summary>XML-backed entities, through the score card's own generated classes.</summary>
     public class BusinessEntitiesTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using RoosterShooterApp = cylaza.Phone.RoosterShooter.App;
 
 namespace Tests
 {
-    /// <summary>Jobs 9 and 10: pausing, resuming and ending a game, through the launched app.</summary>
+    /// <summary>Pausing, resuming and ending a game, through the launched app.</summary>
     public class GameFlowTests
     {
         private static int RoundsSaved(string mode)

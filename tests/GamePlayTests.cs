@@ -7,7 +7,7 @@ using RoosterShooterApp = cylaza.Phone.RoosterShooter.App;
 
 namespace Tests
 {
-    /// <summary>Jobs 6, 7, 8 and 17: playing the three modes on the host's clock, with taps, tilt and shakes.</summary>
+    /// <summary>Playing the three modes on the host's clock, with taps, tilt and shakes.</summary>
     public class GamePlayTests
     {
         private static Mode CurrentMode

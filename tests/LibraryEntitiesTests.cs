@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 22-24: score storage, the shop list and the business entities behind them.</summary>
+    /// <summary>Score storage, the shop list and the business entities behind them.</summary>
     public class LibraryEntitiesTests
     {
         /// <summary>An entity of the test's own, to reach the protected rule helpers as a subclass does.</summary>

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 18-21: the commons' pages and helpers, with the test playing the calling app's part.</summary>
+    /// <summary>The commons' pages and helpers, with the test playing the calling app's part.</summary>
     public class LibraryPagesTests
     {
         private static void Open(PhoneSession phone, string page)

@@ -7,13 +7,13 @@ namespace Cylaza.Phone.GameEngine
   public sealed class VerticalMovitvator : Motivator
   {
     /// <summary>
-    /// Next(2, 4) gives 2 or 3 pixels per update. The value is made negative when startRightOrAbove
-    /// is true.
+    /// Next(2, 4) gives 2 or 3 pixels per update. The value is made negative when startBelow is
+    /// true, so the object moves up.
     /// </summary>
-    public VerticalMovitvator(Game game, DrawableGameComponent target, bool startRightOrAbove)
+    public VerticalMovitvator(Game game, DrawableGameComponent target, bool startBelow)
       : base(game, target)
     {
-      if (startRightOrAbove)
+      if (startBelow)
       {
         base.Speed = this.Game.Randomizer.Next(2, 4) * -1;
       }

@@ -68,7 +68,7 @@ namespace cylaza.Phone.RoosterShooter
         /// </summary>
         protected override Vector2 GetStartPositionHorizontal()
         {
-            if (this.RandomStartPosition == 0)
+            if (this.RandomStartPosition == StartRightOrAbove)
             {
                 return new Vector2(this.Game.GamePadBounds.Right,
                     this.Game.Randomizer.Next(this.Game.GamePadBounds.Top, this.Game.GamePadBounds.Bottom - this.ScaledHeight));
@@ -86,7 +86,7 @@ namespace cylaza.Phone.RoosterShooter
         /// </summary>
         protected override Motivator CreateMotivator()
         {
-            return new HorizontalMovitvator(this.Game, this, this.RandomStartPosition == 0);
+            return new HorizontalMovitvator(this.Game, this, this.RandomStartPosition == StartRightOrAbove);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace cylaza.Phone.RoosterShooter
             // RandomStartPosition 0 starts at the right edge, anything else at the left.
             // Random.Next excludes its upper bound and throws if Bottom - ScaledHeight < Top, so
             // the pad must be taller than the scaled sprite.
-            return RandomStartPosition == 0 ? new Vector2
+            return RandomStartPosition == StartRightOrAbove ? new Vector2
                                  {
                                      X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpiontSide,
                                      Y = Game.Randomizer.Next(Game.GamePadBounds.Top,

@@ -87,7 +87,7 @@ namespace cylaza.Phone.RoosterShooter
             // A value of 0 starts the bird just off the right edge; any other value starts it at
             // the left edge minus its width, so it enters fully unseen. The Y range stops the
             // sprite from extending below the bottom.
-            if (RandomStartPosition == 0)
+            if (RandomStartPosition == StartRightOrAbove)
             {
                 StartPosition = new Vector2(Game.GamePadBounds.Right, Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight));
             }
@@ -102,7 +102,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             // The direction flag must match the start side chosen in GetStartPositionHorizontal,
             // so the bird moves across the screen rather than away from it.
-            return new HorizontalMovitvator(Game, this, RandomStartPosition == 0);
+            return new HorizontalMovitvator(Game, this, RandomStartPosition == StartRightOrAbove);
         }
 
         /// <summary>

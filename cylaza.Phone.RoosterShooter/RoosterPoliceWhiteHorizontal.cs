@@ -71,7 +71,7 @@ namespace cylaza.Phone.RoosterShooter
 
             // RandomStartPosition 0 spawns just past the right edge, and any other value spawns
             // one width left of the pad.
-            if (RandomStartPosition == 0) // right of pad
+            if (RandomStartPosition == StartRightOrAbove) // right of pad
             {
                 position = new Vector2
                 {
@@ -94,7 +94,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             // The flag passed here has to match the start edge picked in
             // GetStartPositionHorizontal.
-            return new HorizontalMovitvator(Game, this, RandomStartPosition == 0);
+            return new HorizontalMovitvator(Game, this, RandomStartPosition == StartRightOrAbove);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace cylaza.Phone.RoosterShooter
 
             // RandomStartPosition 0 spawns at the right edge, anything else at the left. Y is
             // random, and Next needs Bottom - ScaledHeight >= Top.
-            return RandomStartPosition == 0 ? new Vector2
+            return RandomStartPosition == StartRightOrAbove ? new Vector2
             {
                 X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpiontSide,           
                 Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight)

@@ -51,7 +51,7 @@ namespace cylaza.Phone.RoosterShooter
             Vector2 vector;
             // A start value of 0 puts the rooster at the right edge; any other value puts it at
             // the left edge.
-            if (RandomStartPosition == 0)
+            if (RandomStartPosition == StartRightOrAbove)
             {
                 vector = new Vector2();
                 // The right start is the right edge minus the scaled width plus 15 pixels, so the

@@ -175,7 +175,7 @@ namespace Cylaza.Phone.GameEngine
 
         #endregion
 
-        #region Overriden Members
+        #region Overridden Members
 
         /// <summary>
         /// Reset so the animation restarts from its first frame; throws if the required values were

@@ -20,7 +20,7 @@ namespace cylaza.Phone.RoosterShooter
 
         public override int MaximumAchievedScore
         {
-            get { return RetriveMaximumAchievedScore(LevelName); }
+            get { return RetrieveMaximumAchievedScore(LevelName); }
             // Each set writes through to storage under LevelName.
             set { SaveMaximumAchievedScore(LevelName, value); }
         }

@@ -20,7 +20,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             // The best score is read from and written to storage on every access, keyed by
             // LevelName.
-            get { return RetriveMaximumAchievedScore(LevelName); }
+            get { return RetrieveMaximumAchievedScore(LevelName); }
             set { SaveMaximumAchievedScore(LevelName, value); }
         }
 

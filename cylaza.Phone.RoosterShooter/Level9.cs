@@ -44,7 +44,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             get
             {
-                return RetriveMaximumAchievedScore(this.LevelName);
+                return RetrieveMaximumAchievedScore(this.LevelName);
             }
             set
             {
@@ -54,7 +54,7 @@ namespace cylaza.Phone.RoosterShooter
 
         #endregion
 
-        #region Mehtods
+        #region Methods
 
         protected override Cylaza.Phone.GameEngine.Texture2D CreateBackground()
         {

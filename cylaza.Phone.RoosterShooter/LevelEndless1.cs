@@ -41,7 +41,7 @@ namespace cylaza.Phone.RoosterShooter
         /// </summary>
         public override int MaximumAchievedScore
         {
-            get { return RetriveMaximumAchievedScore(LevelName); }
+            get { return RetrieveMaximumAchievedScore(LevelName); }
             set { SaveMaximumAchievedScore(LevelName, value); }
         }
         #endregion

@@ -36,7 +36,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             get
             {
-                return RetriveMaximumAchievedScore(LevelName);
+                return RetrieveMaximumAchievedScore(LevelName);
             }
             set
             {

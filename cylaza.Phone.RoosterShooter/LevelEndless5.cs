@@ -36,7 +36,7 @@ namespace cylaza.Phone.RoosterShooter
 
         public override int MaximumAchievedScore
         {
-            get { return RetriveMaximumAchievedScore(LevelName); }
+            get { return RetrieveMaximumAchievedScore(LevelName); }
             set { SaveMaximumAchievedScore(LevelName, value); }
         }
 

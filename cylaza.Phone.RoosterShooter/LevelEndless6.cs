@@ -49,7 +49,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             get
             {
-                return RoosterShooterLevel.RetriveMaximumAchievedScore(LevelName);
+                return RoosterShooterLevel.RetrieveMaximumAchievedScore(LevelName);
             }
             set
             {
@@ -59,7 +59,7 @@ namespace cylaza.Phone.RoosterShooter
 
         #endregion
 
-        #region Mehtods
+        #region Methods
 
         protected override Cylaza.Phone.GameEngine.Texture2D CreateBackground()
         {

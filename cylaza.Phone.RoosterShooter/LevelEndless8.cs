@@ -32,7 +32,7 @@ namespace cylaza.Phone.RoosterShooter
         {
             get
             {
-                return RetriveMaximumAchievedScore(LevelName);
+                return RetrieveMaximumAchievedScore(LevelName);
             }
             set
             {

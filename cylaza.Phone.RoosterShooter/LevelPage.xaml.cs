@@ -218,12 +218,12 @@ namespace cylaza.Phone.RoosterShooter
         /// <summary>
         /// Creates the image from path.
         /// </summary>
-        /// <param name="imagePatch">The image patch.</param>
+        /// <param name="imagePath">The image path.</param>
         /// <returns></returns>
-        private static Image CreateImageFromPath(string imagePatch)
+        private static Image CreateImageFromPath(string imagePath)
         {
              Image imgCup = new Image();
-             imgCup.Source = new BitmapImage(new Uri(imagePatch, UriKind.Relative));
+             imgCup.Source = new BitmapImage(new Uri(imagePath, UriKind.Relative));
              // Stretch None shows the image at its natural pixel size.
              imgCup.Stretch = System.Windows.Media.Stretch.None;
              imgCup.HorizontalAlignment = HorizontalAlignment.Center;

@@ -48,7 +48,7 @@ namespace cylaza.Phone.RoosterShooter
 
         #endregion
 
-        #region Private Mehtods
+        #region Private Methods
 
         private void MainPage_Loaded(object sender, RoutedEventArgs e)
         {

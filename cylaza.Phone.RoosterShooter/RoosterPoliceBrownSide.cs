@@ -17,7 +17,7 @@ namespace cylaza.Phone.RoosterShooter
         /// Pixels by which the start X is pushed outward past the pad edge, so the target enters
         /// from slightly beyond the border.
         /// </summary>
-        private const int PixelToTheViewpiontSide = 15;
+        private const int PixelToTheViewpointSide = 15;
 
         public RoosterPoliceBrownSide(Game game) : base(game)
         {
@@ -38,13 +38,13 @@ namespace cylaza.Phone.RoosterShooter
             // the pad must be taller than the scaled sprite.
             return RandomStartPosition == StartRightOrAbove ? new Vector2
                                  {
-                                     X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpiontSide,
+                                     X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpointSide,
                                      Y = Game.Randomizer.Next(Game.GamePadBounds.Top,
                                                               Game.GamePadBounds.Bottom - ScaledHeight)
                                  }
                                  : new Vector2
                                  {
-                                     X = Game.GamePadBounds.Left - PixelToTheViewpiontSide,
+                                     X = Game.GamePadBounds.Left - PixelToTheViewpointSide,
                                      Y = Game.Randomizer.Next(Game.GamePadBounds.Top,
                                                               Game.GamePadBounds.Bottom - ScaledHeight)
                                  };

@@ -15,7 +15,7 @@ namespace cylaza.Phone.RoosterShooter
         /// <summary>
         /// Horizontal overshoot in pixels beyond the pad edge at spawn.
         /// </summary>
-        private const int PixelToTheViewpiontSide = 15;
+        private const int PixelToTheViewpointSide = 15;
         public RoosterRacerWhiteSide(Game game)
             : base(game)
         {
@@ -36,13 +36,13 @@ namespace cylaza.Phone.RoosterShooter
             // random, and Next needs Bottom - ScaledHeight >= Top.
             return RandomStartPosition == StartRightOrAbove ? new Vector2
             {
-                X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpiontSide,           
+                X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpointSide,           
                 Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight)
             }
 
             : new Vector2
             {
-                X = Game.GamePadBounds.Left - PixelToTheViewpiontSide,               
+                X = Game.GamePadBounds.Left - PixelToTheViewpointSide,               
                 Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight)
             };
         }

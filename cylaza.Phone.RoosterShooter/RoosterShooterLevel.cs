@@ -15,7 +15,7 @@ namespace cylaza.Phone.RoosterShooter
         /// Reads the stored best score for this level name; each level passes its own LevelName, so
         /// scores never mix between levels.
         /// </summary>
-        protected static int RetriveMaximumAchievedScore(String levelName)
+        protected static int RetrieveMaximumAchievedScore(String levelName)
         {
             return IsolatedStorageManager.RetrieveOrDefault(levelName);
         }
@@ -26,7 +26,7 @@ namespace cylaza.Phone.RoosterShooter
         /// </summary>
         protected static void SaveMaximumAchievedScore(String levelName, int score)
         {
-            var previousValue = RetriveMaximumAchievedScore(levelName);
+            var previousValue = RetrieveMaximumAchievedScore(levelName);
             if (score > previousValue)
             {
                 IsolatedStorageManager.SaveLevelScore(levelName, score);

@@ -18,7 +18,7 @@ namespace cylaza.Phone.RoosterShooter
         /// <summary>
         /// Side roosters start 15 pixels out toward the viewer's side.
         /// </summary>
-        private const int PixelToTheViewpiontSide = 15;
+        private const int PixelToTheViewpointSide = 15;
 
         #endregion
 
@@ -56,7 +56,7 @@ namespace cylaza.Phone.RoosterShooter
                 vector = new Vector2();
                 // The right start is the right edge minus the scaled width plus 15 pixels, so the
                 // rooster starts partly past the edge.
-                vector.X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpiontSide;
+                vector.X = Game.GamePadBounds.Right - ScaledWidth + PixelToTheViewpointSide;
                 // The upper bound subtracts the scaled height so the rooster stays inside the play
                 // area vertically, given Bottom minus height stays above Top.
                 vector.Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight);
@@ -64,7 +64,7 @@ namespace cylaza.Phone.RoosterShooter
             else
             {
                 vector = new Vector2();
-                vector.X = Game.GamePadBounds.Left - PixelToTheViewpiontSide;
+                vector.X = Game.GamePadBounds.Left - PixelToTheViewpointSide;
                 vector.Y = Game.Randomizer.Next(Game.GamePadBounds.Top, Game.GamePadBounds.Bottom - ScaledHeight);
             }
             return vector;

@@ -9,7 +9,7 @@ namespace cylaza.Phone.RoosterShooter
 {
     public partial class SelectGameModePage : PhoneApplicationPage
     {
-        #region Constuctors
+        #region Constructors
 
         public SelectGameModePage()
         {

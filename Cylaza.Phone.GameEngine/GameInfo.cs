@@ -45,17 +45,15 @@ namespace Cylaza.Phone.GameEngine
     }
 
     /// <summary>
-    /// The copy shares the Font, Texture2D and DynamicText array with the source.
+    /// The copy shares the Font, Texture2D and DynamicText array with the source. Active, colour
+    /// and position come from the base copy.
     /// </summary>
     protected GameInfo(GameInfo copy)
       : base(copy)
     {
-      this.Color = copy.Color;
-      this.Active = copy.Active;
       this.Blink = copy.Blink;
       this.DynamicText = copy.DynamicText;
       this.Font = copy.Font;
-      this.Position = copy.Position;
       this.Text = copy.Text;
       this.Texture2D = copy.Texture2D;
     }

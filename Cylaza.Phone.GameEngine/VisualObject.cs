@@ -46,16 +46,15 @@ namespace Cylaza.Phone.GameEngine
 
     /// <summary>
     /// The copy shares the Animations and Textures dictionaries and the Motivator with the source,
-    /// so changes through one object show in the other.
+    /// so changes through one object show in the other. Colour and position come from the base
+    /// copy.
     /// </summary>
     protected VisualObject(VisualObject copy)
       : base(copy)
     {
       this.Animations = copy.Animations;
       this.Motivator = copy.Motivator;
-      this.Color = copy.Color;
       this.Health = copy.Health;
-      this.Position = copy.Position;
       this.ScoreValue = copy.ScoreValue;
       this.Textures = copy.Textures;
     }

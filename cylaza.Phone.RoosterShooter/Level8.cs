@@ -59,7 +59,7 @@ namespace cylaza.Phone.RoosterShooter
 
             // Checked only when the managers are built, so the seasonal target depends on the date
             // when the level is created.
-            if (((App)(App.Current)).IsHalloweenTime)
+            if (((App)App.Current).IsHalloweenTime)
                 result.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
 
             // Several random-time managers share the same argument values, so copying a line keeps

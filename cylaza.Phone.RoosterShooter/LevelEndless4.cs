@@ -49,7 +49,7 @@ namespace cylaza.Phone.RoosterShooter
 
             // The seasonal target is added only when the level is built during the Halloween
             // window.
-            if (((App)(App.Current)).IsHalloweenTime)
+            if (((App)App.Current).IsHalloweenTime)
                 result.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
 
             // Managers are score-based, and their first arguments rise from 0 to 934 through the

@@ -58,7 +58,7 @@ namespace cylaza.Phone.RoosterShooter
 
             // Checked once when the managers are built, so a level started just before the
             // Halloween window opens runs without the seasonal target until it is rebuilt.
-            if (((App)(App.Current)).IsHalloweenTime)
+            if (((App)App.Current).IsHalloweenTime)
                 result.Add("eventHalloweenTarget", new RandomTimeLifeTimeManager<HalloweenTarget>(Game, 1, 10, 15));
 
             // Score-based and random-time managers are mixed here. Their numeric arguments are
